@@ -1,7 +1,7 @@
 using System;
 using System.Collections;
 using System.Windows.Forms;
-using ZENNODOR_ImageButton;
+using IFD_ImageButton;
 using ProbaSQL;
 using System.Data.SqlServerCe;
 namespace Calc
@@ -177,7 +177,7 @@ namespace Calc
 
 						// A negative entry "(-2)" is written as "(-2.000)": the padding goes
 						// before its closing bracket.
-						if (Display.ResultText.Substring(0, 2) != "(-")
+						if (!Display.ResultText.StartsWith("(-"))
 							Statement = Statement + Display.ResultText + this.EvaluatePrecision(Display.ResultText) + Value;
 						else
 							Statement = Statement + Display.ResultText.Substring(0, Display.ResultText.Length - 1) + this.EvaluatePrecision(Display.ResultText) + ")" + Value;
@@ -268,7 +268,7 @@ namespace Calc
 
 			// Toggles between "12" and "(-12)"; removing the sign strips the first two and the
 			// last character.
-			if (Display.ResultText.Substring(0, 2) != "(-")
+			if (!Display.ResultText.StartsWith("(-"))
 			{
 				UpdateVisualComponent("ResultText", "(-" + Display.ResultText + ")");
 				PlusMinus = true;
@@ -394,7 +394,7 @@ namespace Calc
 					{
 						UpdateVisualComponent("StatementText", Display.StatementText + Display.ResultText);
 
-						if (Display.ResultText.Substring(0, 2) != "(-")
+						if (!Display.ResultText.StartsWith("(-"))
 							Statement = Statement + Display.ResultText + this.EvaluatePrecision(Display.ResultText);
 						else
 							Statement = Statement + Display.ResultText.Substring(0, Display.ResultText.Length - 1) + this.EvaluatePrecision(Display.ResultText) + ")";
@@ -405,7 +405,7 @@ namespace Calc
 			{
 				UpdateVisualComponent("StatementText", Display.StatementText + Display.ResultText);
 
-				if (Display.ResultText.Substring(0, 2) != "(-")
+				if (!Display.ResultText.StartsWith("(-"))
 					Statement = Statement + Display.ResultText + this.EvaluatePrecision(Display.ResultText);
 				else
 					Statement = Statement + Display.ResultText.Substring(0, Display.ResultText.Length - 1) + this.EvaluatePrecision(Display.ResultText) + ")";
@@ -508,7 +508,7 @@ namespace Calc
 			if (LastOperation == ")") return;
 			if (LastOperation == "=") return;
 			if (!Check_PointValidation()) return;
-			if (Display.ResultText.Substring(0, 2) == "(-") return;
+			if (Display.ResultText.StartsWith("(-")) return;
 			if (Display.ResultText.IndexOf(".") != -1) return;
 
 			// The factorial is computed here and inserted into Statement as a number; the display
@@ -967,7 +967,7 @@ namespace Calc
 			{
 				UpdateVisualComponent("StatementText", Display.StatementText + Display.ResultText);
 
-				if (Display.ResultText.Substring(0, 2) != "(-")
+				if (!Display.ResultText.StartsWith("(-"))
 					Statement = Statement + Display.ResultText + this.EvaluatePrecision(Display.ResultText);
 				else
 					Statement = Statement + Display.ResultText.Substring(0, Display.ResultText.Length - 1) + this.EvaluatePrecision(Display.ResultText) + ")";
@@ -1254,7 +1254,7 @@ namespace Calc
 			{
 				UpdateVisualComponent("StatementText", Display.StatementText + Display.ResultText + ")");
 
-				if (Display.ResultText.Substring(0, 2) != "(-")
+				if (!Display.ResultText.StartsWith("(-"))
 					Statement = Statement + Display.ResultText + EvaluatePrecision(Display.ResultText) + ")";
 				else
 					Statement = Statement + Display.ResultText.Substring(0, Display.ResultText.Length - 1) + EvaluatePrecision(Display.ResultText) + "))";

@@ -3,18 +3,15 @@ using System;
 using System.Reflection;
 using System.Windows.Forms;
 using IFD_ImageButton;
-using CF.CustomProcess;
 using CalvaVan;
 using System.Drawing;
 using System.Data.SqlServerCe;
 using System.Data;
 using System.IO;
-using CF.DirectoryStructure;
-using CF.Languages;
 
 namespace Calc {
     public class CalcMain : Form {
-        private reg_test.ifd_reg register;
+        private reg_test.zennodor_reg register;
 
         private string Skin;
         private string NameSpace;
@@ -164,7 +161,7 @@ namespace Calc {
                 Application.Exit();
                 return;
             }
-            register = new ifd_reg("NorvaZo", "BN1", "CL5");
+            register = new zennodor_reg("NorvaZo", "BN1", "CL5");
         }
 
         /// <summary>
@@ -1609,9 +1606,9 @@ namespace Calc {
                 // stops a later tick from reapplying the same result.
                 SetXMLFile("", "");
 
-                // The path is built from the running assembly's CodeBase, so the started
+                // The path is built from the running assembly's Location, so the started
                 // executable must sit in the same directory as this one.
-                string StartupPath = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase);
+                string StartupPath = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location);
                 string ExePath = StartupPath + "\\NorvaZo.exe";
                 OpenNETCF.Diagnostics.Process.Start(ExePath);
                 return true;

@@ -115,6 +115,77 @@ namespace Calc
         }
 
 
+        /// <summary>
+        /// Writes each listed measure's tick to its iview and the save flag to measures_sys.isave.
+        /// Returns 0 when all went through, else the error's number.
+        /// </summary>
+        public int UpdateViewStatus(CustomListView.CustomListView lv, bool saveState)
+        {
+            try
+            {
+                dbceconn.Open();
+                for (int i = 0; i < lv.Items.Count; i++)
+                {
+                    SqlCeCommand viewCommand = new SqlCeCommand("UPDATE measures_details SET iview = @iview WHERE cmeasure_name = @name AND cmeasure_code = @code", dbceconn);
+                    viewCommand.Parameters.AddWithValue("@iview", lv.Items[i].Checked ? 1 : 0);
+                    viewCommand.Parameters.AddWithValue("@name", lv.Items[i].Text);
+                    viewCommand.Parameters.AddWithValue("@code", lv.Items[i].SubItems[1].Text);
+                    viewCommand.ExecuteNonQuery();
+                }
+                SqlCeCommand saveCommand = new SqlCeCommand("UPDATE measures_sys SET isave = @isave", dbceconn);
+                saveCommand.Parameters.AddWithValue("@isave", saveState ? 1 : 0);
+                saveCommand.ExecuteNonQuery();
+                return 0;
+            }
+            catch (SqlCeException myException)
+            {
+                InitExceptionParams();
+                bError = true;
+                sExceptionText = myException.Message;
+                nExceptionNr = myException.NativeError;
+                return nExceptionNr;
+            }
+            finally
+            {
+                if (dbceconn.State == ConnectionState.Open)
+                {
+                    dbceconn.Close();
+                }
+            }
+        }
+
+        /// <summary>
+        /// Counts the rows of the table that meet the condition; 0 when the count fails.
+        /// </summary>
+        public int GetCountFromTable(string table, string where)
+        {
+            dbcecommand.CommandText = "SELECT COUNT(*) FROM " + table + " WHERE " + where;
+            dbcecommand.Connection = dbceconn;
+            try
+            {
+                dbceconn.Open();
+                SqlCeDataReader dataReader = dbcecommand.ExecuteReader();
+                if (dataReader.Read())
+                    return Convert.ToInt32(dataReader.GetValue(0));
+                return 0;
+            }
+            catch (SqlCeException myException)
+            {
+                InitExceptionParams();
+                bError = true;
+                sExceptionText = myException.Message;
+                nExceptionNr = myException.NativeError;
+                return 0;
+            }
+            finally
+            {
+                if (dbceconn.State == ConnectionState.Open)
+                {
+                    dbceconn.Close();
+                }
+            }
+        }
+
         public void ExecuteSQLCEQuery(string sQuery)
         {
             dbcecommand.Connection = dbceconn;

@@ -15,7 +15,7 @@ namespace Calc
         /// <summary>
         /// Get the path of the executing files.
         /// </summary>
-        static string ExecutingAssemblyPath = Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase);
+        static string ExecutingAssemblyPath = Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location);
         #endregion
 
         #region SqlCe Database Files
@@ -29,13 +29,13 @@ namespace Calc
         #region Status File
 
         public static string StatusFileLocation =
-            ExecutingAssemblyPath.Substring(0, ExecutingAssemblyPath.IndexOf(CalculatorPath)) + StatusFileName;
+            ExecutingAssemblyPath.Substring(0, ExecutingAssemblyPath.IndexOf(CalculatorPath.Replace('\\', Path.DirectorySeparatorChar))) + StatusFileName;
         #endregion
 
         #region Formula File
 
         public static string FormulaFileLocation =
-            ExecutingAssemblyPath.Substring(0, ExecutingAssemblyPath.IndexOf(CalculatorPath)) + FormulaPath + FormulaFileName;
+            ExecutingAssemblyPath.Substring(0, ExecutingAssemblyPath.IndexOf(CalculatorPath.Replace('\\', Path.DirectorySeparatorChar))) + FormulaPath + FormulaFileName;
 
         private const string FormulaPath = @"\IFDFormula";
         private const string FormulaFileName = @"\IFDFormula.exe";
@@ -49,7 +49,7 @@ namespace Calc
 
         #region Language File
         public static string LanguageFileLocation =
-            ExecutingAssemblyPath.Substring(0, ExecutingAssemblyPath.IndexOf(CalculatorPath)) + LanguagePath + LanguageFileName;
+            ExecutingAssemblyPath.Substring(0, ExecutingAssemblyPath.IndexOf(CalculatorPath.Replace('\\', Path.DirectorySeparatorChar))) + LanguagePath + LanguageFileName;
         private const string LanguagePath = @"\Languages";
         private const string LanguageFileName = @"\language.xml";
         #endregion
@@ -122,7 +122,7 @@ namespace Calc
 
         #region Language Directory
         public static string LanguageDirectory =
-            ExecutingAssemblyPath.Substring(0, ExecutingAssemblyPath.IndexOf(CalculatorPath)) + LanguagePath + "\\";
+            ExecutingAssemblyPath.Substring(0, ExecutingAssemblyPath.IndexOf(CalculatorPath.Replace('\\', Path.DirectorySeparatorChar))) + LanguagePath + "\\";
         #endregion
     }
 }

@@ -124,7 +124,7 @@ namespace Calc
 
         private void FillListBox()
         {
-            string[] _csFiles = Directory.GetFiles(DirectoryStructure.LanguageDirectory, 
+            string[] _csFiles = Directory.GetFiles(DirectoryStructure.LanguageDirectory.Replace('\\', Path.DirectorySeparatorChar), 
                 "lng*.dll");
             string _file;
             ArrayList _ar = new ArrayList();

@@ -127,7 +127,7 @@ namespace Calc
             string skinName;
             ArrayList tempSkin = new ArrayList();
             // Only files that match the pattern "skn*.dll" in the skin directory are listed.
-            skins = Directory.GetFiles(DirectoryStructure.SkinDirectory, "skn*.dll");
+            skins = Directory.GetFiles(DirectoryStructure.SkinDirectory.Replace('\\', Path.DirectorySeparatorChar), "skn*.dll");
             lbSkins.Items.Clear();
             for (int i = 0; i < skins.Length; i++)
             {

@@ -13,7 +13,7 @@ namespace Calc
 	public class tan
 	{
         DBCal dbcalculation;
-        string dbLocation = Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetName().CodeBase);
+        string dbLocation = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
 
 		public tan()
 		{

@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using DeviceServer;
 
 namespace reg_test
 {
@@ -228,7 +227,7 @@ namespace reg_test
 
         private void ChangeLanguage()
         {
-            string LngPath = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly ().GetName().CodeBase);
+            string LngPath = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly ().Location);
             LngPath = System.IO.Path.GetDirectoryName(LngPath);
             string LngDllPath = LngPath + @"\Languages\";
 

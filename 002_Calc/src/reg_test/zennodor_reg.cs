@@ -228,7 +228,7 @@ namespace reg_test
         public static bool isBundleInst()
         {
 
-            string strFileToCheck = Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase);
+            string strFileToCheck = Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location);
             strFileToCheck = Path.GetDirectoryName(strFileToCheck);
             FileInfo fi_lfd = new FileInfo(strFileToCheck + "\\GarneBex\\GarneBex.exe");
             FileInfo fi_fig = new FileInfo(strFileToCheck + "\\ZENNODORGeometry\\ZENNODORGeometry.exe");
@@ -254,7 +254,7 @@ namespace reg_test
 
         private void ChangeLanguage()
         {
-            string strFileToCheck = Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase);
+            string strFileToCheck = Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location);
             strFileToCheck = Path.GetDirectoryName(strFileToCheck);
             string strStringTable = strFileToCheck + "\\Languages\\";
             string strFormID = "REG-1-";

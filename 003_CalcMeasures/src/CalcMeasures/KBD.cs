@@ -1,6 +1,6 @@
 using System;
 using System.Windows.Forms;
-using ZENNODOR_ImageButton;
+using IFD_ImageButton;
 
 namespace CalcMeasures
 {
@@ -67,18 +67,18 @@ namespace CalcMeasures
 		private void InitializeComponent()
 		{
 			System.Resources.ResourceManager resources = new System.Resources.ResourceManager(typeof(System.Windows.Forms.Control));
-			this.but0 = new ZENNODOR_ImageButton.ImageButton();
-			this.but9 = new ZENNODOR_ImageButton.ImageButton();
-			this.but8 = new ZENNODOR_ImageButton.ImageButton();
-			this.but7 = new ZENNODOR_ImageButton.ImageButton();
-			this.but6 = new ZENNODOR_ImageButton.ImageButton();
-			this.but5 = new ZENNODOR_ImageButton.ImageButton();
-			this.but4 = new ZENNODOR_ImageButton.ImageButton();
-			this.but3 = new ZENNODOR_ImageButton.ImageButton();
-			this.but2 = new ZENNODOR_ImageButton.ImageButton();
-			this.but1 = new ZENNODOR_ImageButton.ImageButton();
-			this.butBack = new ZENNODOR_ImageButton.ImageButton();
-			this.butP = new ZENNODOR_ImageButton.ImageButton();
+			this.but0 = new IFD_ImageButton.ImageButton();
+			this.but9 = new IFD_ImageButton.ImageButton();
+			this.but8 = new IFD_ImageButton.ImageButton();
+			this.but7 = new IFD_ImageButton.ImageButton();
+			this.but6 = new IFD_ImageButton.ImageButton();
+			this.but5 = new IFD_ImageButton.ImageButton();
+			this.but4 = new IFD_ImageButton.ImageButton();
+			this.but3 = new IFD_ImageButton.ImageButton();
+			this.but2 = new IFD_ImageButton.ImageButton();
+			this.but1 = new IFD_ImageButton.ImageButton();
+			this.butBack = new IFD_ImageButton.ImageButton();
+			this.butP = new IFD_ImageButton.ImageButton();
 			this.txtBoxRef = new System.Windows.Forms.TextBox();
 			// 
 			// but0
@@ -242,7 +242,7 @@ namespace CalcMeasures
 			{
 				// this line is added to remove the cursor from the form
 				((ImageButton) sender).Focus();
-				switch(((ZENNODOR_ImageButton.ImageButton) sender).Action)
+				switch(((IFD_ImageButton.ImageButton) sender).Action)
 				{
 					case 1: InputData = "1"; break;
 					case 2: InputData = "2"; break;

@@ -145,7 +145,7 @@ namespace CalcMeasures
 		{
             string[] FullNames;
             string LangDLL;
-            FullNames = System.IO.Directory.GetFiles(LocationLangDLL,"lng*.dll");
+            FullNames = System.IO.Directory.GetFiles(LocationLangDLL.Replace('\\', System.IO.Path.DirectorySeparatorChar),"lng*.dll");
             this.lbLang.Items.Clear();
             for(int i = 0; i < FullNames.Length; i++)
             {
@@ -246,7 +246,7 @@ namespace CalcMeasures
         private void menuAbout_Click(object sender, System.EventArgs e)
         {
             string language;
-            string DirPath = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase);
+            string DirPath = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location);
             // The language folder sits one directory above the executable's folder, unlike the
             // help folders.
             string DirMain = System.IO.Path.GetDirectoryName(DirPath);
@@ -288,7 +288,7 @@ namespace CalcMeasures
         private void menuHowTo_Click(object sender, System.EventArgs e)
         {
             string language;
-            string DirPath = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase);
+            string DirPath = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location);
             string DirMain = System.IO.Path.GetDirectoryName(DirPath);
             string LocationLangDLL = DirMain + @"\Languages\";
             Languages mLang = new Languages(LocationLangDLL);

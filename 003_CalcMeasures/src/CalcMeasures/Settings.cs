@@ -30,7 +30,7 @@ namespace CalcMeasures
 			// that InitListView passes to Fill.
 			ChangeLanguage();
             InitListView();
-            string DirPath = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase);
+            string DirPath = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location);
             string CEDBConnection = @"Data Source = " + DirPath + @"\measures.sdf";
             DBCE = new Calc.DBCal(CEDBConnection);
 		}
@@ -82,7 +82,7 @@ namespace CalcMeasures
             // The width of 0 hides the iview column while keeping its value for the view update.
             tblWidths.Add(0);
 
-            string DirPath = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase);
+            string DirPath = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location);
             string CEDBConnection = @"Data Source = " + DirPath + @"\measures.sdf";
 
             // m_iTopic is an int, so concatenating it into the query text yields only digits.
@@ -108,7 +108,7 @@ namespace CalcMeasures
 
         private void ChangeLanguage()
         {
-            string DirPath = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase);
+            string DirPath = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location);
             // The language folder is one directory above the executable's folder, while
             // measures.sdf sits beside the executable.
             DirPath = System.IO.Path.GetDirectoryName(DirPath);

@@ -81,7 +81,7 @@ namespace CalcMeasures
         private string mBSysErr = "System Error";
         private void ChangeLanguage()
         {
-            string prgrm = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase);
+            string prgrm = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location);
             prgrm = System.IO.Path.GetDirectoryName(prgrm);
             string sFilename = prgrm + "\\Languages\\";
             string stmp = "custTreeV-";

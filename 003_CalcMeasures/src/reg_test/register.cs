@@ -289,7 +289,7 @@ namespace reg_test
 
         private void ChangeLanguage()
         {
-            string DirPath = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase);
+            string DirPath = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location);
             DirPath = System.IO.Path.GetDirectoryName(DirPath);
             string LocationLangDLL = DirPath + @"\Languages\";
             // "REG-2-" marks this form's keys in the language string table.

@@ -4,6 +4,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using OpenNETCF.Win32;
 using CalcMeasures;
+using ProbaSQL;
 
 namespace reg_test
 {
@@ -216,7 +217,7 @@ namespace reg_test
 
 		public static bool isBundleInst()
 		{
-			string prg	=	Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase);
+			string prg	=	Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location);
 			prg			= 	Path.GetDirectoryName(prg);
 			#region bundle dependency
             FileInfo GarneBex	=	new FileInfo(prg+"\\GarneBex\\GarneBex.exe");
@@ -267,7 +268,7 @@ namespace reg_test
 
         private void ChangeLanguage()
         {
-            string prgrm = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase);
+            string prgrm = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location);
             prgrm = System.IO.Path.GetDirectoryName(prgrm);
             string sFilename = prgrm + "\\Languages\\";
             string stmp = "REG-1-";

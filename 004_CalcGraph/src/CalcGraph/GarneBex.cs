@@ -1539,6 +1539,30 @@ namespace CalcGraph
 			
 		}
 
+		//the mouse read-out shows while pressed; with Zoom on, the dragged box is zoomed
+		private void Form1_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
+		{
+			mouseDown = true;
+			mPressed = new Point(e.X,e.Y);
+			zoomPointMouseDown = mPressed;
+			labMouse.Visible = true;
+			Form1_MouseMove(sender,e);
+		}
+
+		private void Form1_MouseUp(object sender, System.Windows.Forms.MouseEventArgs e)
+		{
+			mouseDown = false;
+			labMouse.Visible = false;
+			mUp = new Point(e.X,e.Y);
+			if(zoomPressed && mUp.X != zoomPointMouseDown.X && mUp.Y != zoomPointMouseDown.Y)
+			{
+				zoomirane();
+				zoom = true;
+				butZoom_Click(butZoom,new System.EventArgs());
+				Invalidate();
+			}
+		}
+
 		private void rbFunkX_CheckedChanged(object sender, System.EventArgs e)
 		{
 			if(!funkY)
@@ -1781,7 +1805,7 @@ namespace CalcGraph
         {
             string fileName = string.Empty;
             string appPath = Path.GetDirectoryName(
-                    Assembly.GetExecutingAssembly().GetName().CodeBase);
+                    Assembly.GetExecutingAssembly().Location);
             string connString = "Data Source = " + appPath + "\\graph.sdf";
             SqlCeConnection conn = new SqlCeConnection(connString);
             SqlCeCommand cmd = new SqlCeCommand("SELECT funcToShow FROM functionsTbl", conn);
@@ -1962,7 +1986,7 @@ namespace CalcGraph
 		private void cbMathFunc_SelectedIndexChanged(object sender, System.EventArgs e)
 		{
             string appPath = Path.GetDirectoryName(
-                Assembly.GetExecutingAssembly().GetName().CodeBase);
+                Assembly.GetExecutingAssembly().Location);
 			string connString = "Data Source = " + appPath + "\\graph.sdf";
 
 			string tmpTbText = tbFunction.Text;
@@ -2321,7 +2345,7 @@ namespace CalcGraph
 			{
 				// After the language dialog closes, every interface string is reloaded from the
 				// newly chosen language.
-				Form langForm = new Lang("\\Program Files\\ZENNODOR\\Languages\\");
+				Form langForm = new Lang(Path.GetDirectoryName(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location)) + "\\Languages\\");
 				langForm.ShowDialog();
 				ChangeLanguage();
 			}
@@ -2336,7 +2360,7 @@ namespace CalcGraph
 
 		private void ChangeLanguage()
 		{
-			string path = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase);
+			string path = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location);
 			// The language folder is one directory above the executable's folder.
 			path = System.IO.Path.GetDirectoryName(path);
 			CalcGraph.Languages lang = new CalcGraph.Languages(path + "\\Languages\\");
@@ -2461,7 +2485,7 @@ namespace CalcGraph
 
 		private void miHilpH_Click(object sender, System.EventArgs e)
 		{
-			string execuatblePath = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase);
+			string execuatblePath = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location);
 			string path = System.IO.Path.GetDirectoryName(execuatblePath);
 			string languageName;
 
@@ -2498,7 +2522,7 @@ namespace CalcGraph
 
 		private void miAbout_Click(object sender, System.EventArgs e)
 		{
-			string execuatblePath = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase);
+			string execuatblePath = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location);
 			string path = System.IO.Path.GetDirectoryName(execuatblePath);
 			string languageName;
 

@@ -315,7 +315,7 @@ namespace CalcGraph
 
 		public double[] Calculate2(string sExpression) 
 		{
-			string thisFolder = Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetName().CodeBase);
+			string thisFolder = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
 			string connectionStringLocal = "Data Source = "+ thisFolder + "\\graph.sdf";
 			SqlCeConnection sqlCeConnection1 = new SqlCeConnection(connectionStringLocal);
 			double[]  arr = new double[arrX.Length];
@@ -436,7 +436,7 @@ namespace CalcGraph
 		/// </summary>
 		public static string Calculate(string sExpression) 
 		{
-			string thisFolder = Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetName().CodeBase);
+			string thisFolder = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
 			string connectionStringLocal = "Data Source = "+ thisFolder + "\\graph.sdf";
 			SqlCeConnection sqlCeConnection1 = new SqlCeConnection(connectionStringLocal);
 			SqlCeCommand dbcecommand = new SqlCeCommand();
@@ -478,7 +478,7 @@ namespace CalcGraph
 		public static double[] Calculate(string sExpression, double[] arr) 
 		{
 	
-			string thisFolder = Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetName().CodeBase);
+			string thisFolder = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
 			string connectionStringLocal = "Data Source = "+ thisFolder + "\\graph.sdf";
 			SqlCeConnection sqlCeConnection1 = new SqlCeConnection(connectionStringLocal);
 			SqlCeCommand dbcecommand = new SqlCeCommand();

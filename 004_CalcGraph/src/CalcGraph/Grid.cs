@@ -315,7 +315,7 @@ namespace CalcGraph
         }
         public void ChangeLanguage()
         {
-            string exepath = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase);
+            string exepath = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location);
             exepath = System.IO.Path.GetDirectoryName(exepath);
             string dir = exepath + @"\Languages\";
             string file = "G-3-";

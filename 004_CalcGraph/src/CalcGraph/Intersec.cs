@@ -212,7 +212,7 @@ namespace CalcGraph
         /// <param name="arr">Масива от числа, с които да заместя Х-а</param>
         public double[] Calculate(string sExpression, double[] arr)
         {
-            string dirName = Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetName().CodeBase);
+            string dirName = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
 
             string connString = "Data Source = " + dirName + "\\graph.sdf";
             SqlCeConnection conn = new SqlCeConnection(connString);
@@ -295,7 +295,7 @@ namespace CalcGraph
 
         private void ChangeLanguage()
         {
-            string dirName = Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetName().CodeBase);
+            string dirName = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
             dirName = Path.GetDirectoryName(dirName);
 
             string dirLangDLL = dirName + @"\Languages\";

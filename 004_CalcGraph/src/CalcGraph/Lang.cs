@@ -107,7 +107,7 @@ namespace CalcGraph
         /// </summary>
         private void FillListBox()
         {
-            string[] buf = Directory.GetFiles(LocationLangDLL, "lng*.dll");
+            string[] buf = Directory.GetFiles(LocationLangDLL.Replace('\\', System.IO.Path.DirectorySeparatorChar), "lng*.dll");
             lbLang.Items.Clear();
             string str; //временен стринг
             for (int i = 0; i < buf.Length; i++)

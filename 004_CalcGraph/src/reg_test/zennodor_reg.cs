@@ -187,7 +187,7 @@ namespace reg_test
         }
         public static bool isBundleInst()
         {
-            string exepath = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase);
+            string exepath = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location);
             exepath = System.IO.Path.GetDirectoryName(exepath);
 
             System.IO.FileInfo comm_file1 = new System.IO.FileInfo(exepath + "\\GarneBex\\GarneBex.exe");
@@ -216,7 +216,7 @@ namespace reg_test
         }
         private void ChangeLanguage()
         {
-            string exepath = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase);
+            string exepath = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location);
             exepath = System.IO.Path.GetDirectoryName(exepath);
             string dir = exepath + @"\Languages\";
             string file = "REG-1-";

@@ -1,0 +1,12 @@
+-- measures.sdf: the converter's measures by topic, with their view ticks, and whether the state is
+-- saved on exit.
+CREATE TABLE measures_details (cmeasure_name nvarchar(50), cmeasure_code nvarchar(10), iview int, itopic int);
+INSERT INTO measures_details VALUES ('Metre', 'm', 1, 1);
+INSERT INTO measures_details VALUES ('Kilometre', 'km', 1, 1);
+INSERT INTO measures_details VALUES ('Inch', 'in', 0, 1);
+INSERT INTO measures_details VALUES ('Mile', 'mi', 1, 1);
+INSERT INTO measures_details VALUES ('Kilogram', 'kg', 1, 2);
+INSERT INTO measures_details VALUES ('Gram', 'g', 1, 2);
+INSERT INTO measures_details VALUES ('Pound', 'lb', 0, 2);
+CREATE TABLE measures_sys (isave int);
+INSERT INTO measures_sys VALUES (1);

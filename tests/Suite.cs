@@ -1,0 +1,153 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using Xunit.Abstractions;
+using Xunit.Sdk;
+
+[assembly: Xunit.TestFramework("Tests.SuiteFramework", "Tests")]
+
+namespace Tests
+{
+    /// <summary>
+    /// Lays out the suite before xunit looks into the tests, whose members name the programs' types.
+    /// </summary>
+    public class SuiteFramework : XunitTestFramework
+    {
+        public SuiteFramework(IMessageSink messageSink) : base(messageSink)
+        {
+            Suite.Init();
+        }
+    }
+
+    /// <summary>
+    /// Lays out a fresh copy of the built install folder and loads the programs from it, as a user
+    /// starts them, so each program finds its databases, skins and languages where it looks.
+    /// </summary>
+    public static class Suite
+    {
+        public static readonly string Root;
+
+        public static void Init()
+        {
+        }
+
+        static Suite()
+        {
+            string install = Path.GetFullPath(Path.Combine(Path.GetDirectoryName(typeof(Suite).Assembly.Location), "..", "..", "install"));
+            Root = Path.Combine(Path.GetTempPath(), "suite-" + Guid.NewGuid().ToString("N"));
+            Copy(install, Root);
+            AppDomain.CurrentDomain.AssemblyResolve += delegate(object sender, ResolveEventArgs args)
+            {
+                string name = new AssemblyName(args.Name).Name;
+                foreach (string folder in new[] { "IFDCalc", "GarneBex", "GalsaLio" })
+                    foreach (string ext in new[] { ".exe", ".dll" })
+                        if (File.Exists(Path.Combine(Root, folder, name + ext)))
+                            return Assembly.LoadFrom(Path.Combine(Root, folder, name + ext));
+                return null;
+            };
+        }
+
+        /// <summary>
+        /// Shows a program's window, which runs its trial check: once the suite's trial has
+        /// started, the check asks "register now?", answered No.
+        /// </summary>
+        public static void Show(Form form)
+        {
+            if (Microsoft.Win32.Registry.LocalMachine.OpenSubKey(@"HKEY_LOCAL_MACHINE\SOFTWARE\ZENNODOR") != null)
+                Modal.Run(form.Show, Modal.No);
+            else
+                form.Show();
+        }
+
+        private static void Copy(string from, string to)
+        {
+            Directory.CreateDirectory(to);
+            foreach (string f in Directory.GetFiles(from)) File.Copy(f, Path.Combine(to, Path.GetFileName(f)));
+            foreach (string d in Directory.GetDirectories(from)) Copy(d, Path.Combine(to, Path.GetFileName(d)));
+        }
+
+        public static object Get(object target, string field)
+        {
+            return target.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(target);
+        }
+
+        public static object Call(object target, string method, params object[] args)
+        {
+            return target.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).Invoke(target, args);
+        }
+
+        /// <summary>A click on a control, through its own Click event.</summary>
+        public static void Click(object target, string control)
+        {
+            Call(Get(target, control), "OnClick", EventArgs.Empty);
+        }
+
+        public static void Menu(object target, string item)
+        {
+            ((MenuItem)Get(target, item)).PerformClick();
+        }
+    }
+
+    /// <summary>
+    /// Runs an action that may open modal windows (message boxes, dialogs) and hands each one, in
+    /// the order they open, to the next answer, which must close it. The text of every message
+    /// box seen is kept in Messages.
+    /// </summary>
+    public class Modal
+    {
+        public readonly List<string> Messages = new List<string>();
+        public readonly List<string> Captions = new List<string>();
+
+        public static Modal Run(Action action, params Action<Form>[] answers)
+        {
+            Modal modal = new Modal();
+            Queue<Action<Form>> queue = new Queue<Action<Form>>(answers);
+            HashSet<Form> seen = new HashSet<Form>();
+            Timer timer = new Timer();
+            timer.Interval = 50;
+            timer.Tick += delegate
+            {
+                foreach (Form form in new List<Form>(EnumerateForms()))
+                {
+                    if (!form.Modal || !form.Visible || seen.Contains(form)) continue;
+                    seen.Add(form);
+                    modal.Captions.Add(form.Text);
+                    FieldInfo text = form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+                    if (text != null) modal.Messages.Add((string)text.GetValue(form));
+                    if (queue.Count == 0) throw new InvalidOperationException("Unexpected window: " + form.Text + " " + (text == null ? "" : text.GetValue(form)));
+                    queue.Dequeue()(form);
+                    return;
+                }
+            };
+            timer.Start();
+            try
+            {
+                action();
+            }
+            finally
+            {
+                timer.Stop();
+                timer.Dispose();
+            }
+            if (queue.Count != 0) throw new InvalidOperationException(queue.Count + " expected windows did not open; seen: " + string.Join(" | ", modal.Messages));
+            return modal;
+        }
+
+        private static IEnumerable<Form> EnumerateForms()
+        {
+            foreach (Form f in Application.OpenForms) yield return f;
+        }
+
+        public static void Answer(Form form, DialogResult result)
+        {
+            form.DialogResult = result;
+        }
+
+        public static readonly Action<Form> No = f => Answer(f, DialogResult.No);
+        public static readonly Action<Form> Yes = f => Answer(f, DialogResult.Yes);
+        public static readonly Action<Form> OK = f => Answer(f, DialogResult.OK);
+        public static readonly Action<Form> Close = f => f.Close();
+    }
+}
