@@ -28,6 +28,25 @@ namespace Tests
     public static class Suite
     {
         public static readonly string Root;
+        public static readonly string Install = Path.GetFullPath(Path.Combine(Path.GetDirectoryName(typeof(Suite).Assembly.Location), "..", "..", "install"));
+
+        /// <summary>A path in the suite's copy of the install folder.</summary>
+        public static string In(params string[] parts)
+        {
+            return Path.Combine(Root, Path.Combine(parts));
+        }
+
+        public static string Opened
+        {
+            get { return Path.Combine(Root, "opened.txt"); }
+        }
+
+        /// <summary>The pages handed to xdg-open so far, one a line; waits a moment for it.</summary>
+        public static string OpenedPages()
+        {
+            for (int i = 0; i < 50 && !File.Exists(Opened); i++) System.Threading.Thread.Sleep(100);
+            return File.Exists(Opened) ? File.ReadAllText(Opened) : "";
+        }
 
         public static void Init()
         {
@@ -35,9 +54,13 @@ namespace Tests
 
         static Suite()
         {
-            string install = Path.GetFullPath(Path.Combine(Path.GetDirectoryName(typeof(Suite).Assembly.Location), "..", "..", "install"));
             Root = Path.Combine(Path.GetTempPath(), "suite-" + Guid.NewGuid().ToString("N"));
-            Copy(install, Root);
+            Copy(Install, Root);
+            // Help pages open through the desktop's xdg-open; this one notes what it was given.
+            Directory.CreateDirectory(Path.Combine(Root, "bin"));
+            File.WriteAllText(Path.Combine(Root, "bin", "xdg-open"), "#!/bin/sh\necho \"$1\" >> \"" + Opened + "\"\n");
+            System.Diagnostics.Process.Start("chmod", "+x \"" + Path.Combine(Root, "bin", "xdg-open") + "\"").WaitForExit();
+            Environment.SetEnvironmentVariable("PATH", Path.Combine(Root, "bin") + ":" + Environment.GetEnvironmentVariable("PATH"));
             AppDomain.CurrentDomain.AssemblyResolve += delegate(object sender, ResolveEventArgs args)
             {
                 string name = new AssemblyName(args.Name).Name;
@@ -84,6 +107,32 @@ namespace Tests
             Call(Get(target, control), "OnClick", EventArgs.Empty);
         }
 
+        /// <summary>Runs an action on a thread of its own and passes on what it throws.</summary>
+        public static void OnThread(Action action)
+        {
+            Exception error = null;
+            System.Threading.Thread thread = new System.Threading.Thread(() =>
+            {
+                try { action(); } catch (Exception e) { error = e; }
+            });
+            thread.Start();
+            thread.Join();
+            if (error != null) throw new Exception(error.Message, error);
+        }
+
+        /// <summary>Ends a program that a test started, once it is running.</summary>
+        public static void EndProgram(string exe)
+        {
+            for (int i = 0; i < 100; i++)
+            {
+                System.Diagnostics.Process pgrep = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("pgrep", "-f " + exe) { UseShellExecute = false, RedirectStandardOutput = true });
+                pgrep.WaitForExit();
+                if (pgrep.ExitCode == 0) break;
+                System.Threading.Thread.Sleep(100);
+            }
+            System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("pkill", "-f " + exe) { UseShellExecute = false }).WaitForExit();
+        }
+
         public static void Menu(object target, string item)
         {
             ((MenuItem)Get(target, item)).PerformClick();
@@ -117,7 +166,17 @@ namespace Tests
                     FieldInfo text = form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
                     if (text != null) modal.Messages.Add((string)text.GetValue(form));
                     if (queue.Count == 0) throw new InvalidOperationException("Unexpected window: " + form.Text + " " + (text == null ? "" : text.GetValue(form)));
-                    queue.Dequeue()(form);
+                    // The answer runs from a timer of its own: a window it opens in turn keeps this
+                    // timer free to find that one.
+                    Action<Form> answer = queue.Dequeue();
+                    Timer once = new Timer();
+                    once.Interval = 1;
+                    once.Tick += delegate
+                    {
+                        once.Stop();
+                        answer(form);
+                    };
+                    once.Start();
                     return;
                 }
             };

@@ -25,7 +25,10 @@ namespace OpenNETCF.Diagnostics
                 }
                 return;
             }
-            System.Diagnostics.Process.Start(path);
+            if (Path.GetExtension(path).ToLowerInvariant() == ".exe")
+                System.Diagnostics.Process.Start(path);
+            else
+                System.Diagnostics.Process.Start("xdg-open", "\"" + path + "\"");
         }
     }
 }

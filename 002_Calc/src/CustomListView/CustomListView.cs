@@ -34,6 +34,9 @@ namespace CustomListView
 
 			ds = new DataSet();
 			da = new SqlCeDataAdapter();
+			// Mono keeps a list view's selection only once its window exists, and the dialogs
+			// select an item before they are shown.
+			this.CreateHandle();
 		}
 
 		/// <summary>
