@@ -348,7 +348,7 @@ namespace Tests
         public void Help_opens_the_pages_and_a_missing_page_gives_a_message()
         {
             Suite.Menu(calc, "About");
-            Assert.Contains("Help_English/CAEnglish_About_Scientific_Calculator.htm", Suite.OpenedPages().Replace('\\', '/'));
+            Assert.True(Suite.WasOpened("IFDCalc/Help_English/CAEnglish_About_Scientific_Calculator.htm"));
             File.Move(Suite.In("IFDCalc", "Help_English", "CAEnglish_How_to.htm"), Suite.In("IFDCalc", "how.htm"));
             try
             {

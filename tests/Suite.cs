@@ -41,11 +41,15 @@ namespace Tests
             get { return Path.Combine(Root, "opened.txt"); }
         }
 
-        /// <summary>The pages handed to xdg-open so far, one a line; waits a moment for it.</summary>
-        public static string OpenedPages()
+        /// <summary>Whether xdg-open was handed the page; waits a moment for it.</summary>
+        public static bool WasOpened(string page)
         {
-            for (int i = 0; i < 50 && !File.Exists(Opened); i++) System.Threading.Thread.Sleep(100);
-            return File.Exists(Opened) ? File.ReadAllText(Opened) : "";
+            for (int i = 0; i < 50; i++)
+            {
+                if (File.Exists(Opened) && File.ReadAllText(Opened).Contains(page.Replace('/', Path.DirectorySeparatorChar))) return true;
+                System.Threading.Thread.Sleep(100);
+            }
+            return false;
         }
 
         public static void Init()
