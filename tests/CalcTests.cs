@@ -364,16 +364,8 @@ namespace Tests
         [Fact]
         public void Registration_refuses_a_wrong_key()
         {
-            CalcMain second = new CalcMain();
-            Modal modal = Modal.Run(second.Show, Modal.Yes, form =>
-            {
-                ((TextBox)Suite.Get(form, "txtKey")).Text = "ABCD";
-                Suite.Click(form, "butOK");
-                form.Close();
-            }, Modal.OK);
-            Assert.Equal("The enterred key is not valid.", modal.Messages[1]);
+            Assert.Equal("The enterred key is not valid.", Suite.WrongKeyAnswer(new CalcMain()));
             Assert.Equal("1", Microsoft.Win32.Registry.LocalMachine.OpenSubKey(@"HKEY_LOCAL_MACHINE\SOFTWARE\ZENNODOR\NorvaZo").GetValue("Licenced"));
-            second.Dispose();
         }
 
         [Fact]

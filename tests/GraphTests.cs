@@ -269,15 +269,7 @@ namespace Tests
         [Fact]
         public void Registration_refuses_a_wrong_key()
         {
-            GarneBex second = new GarneBex();
-            Modal modal = Modal.Run(second.Show, Modal.Yes, form =>
-            {
-                ((TextBox)Suite.Get(form, "txtKey")).Text = "ABCD";
-                Suite.Click(form, "butOK");
-                form.Close();
-            }, Modal.OK);
-            Assert.Equal("The enterred key is not valid.", modal.Messages[1]);
-            second.Dispose();
+            Assert.Equal("The enterred key is not valid.", Suite.WrongKeyAnswer(new GarneBex()));
         }
 
         [Fact]

@@ -111,6 +111,22 @@ namespace Tests
             Call(Get(target, control), "OnClick", EventArgs.Empty);
         }
 
+        /// <summary>
+        /// Starts a further window of a program: its trial check is answered Yes, a wrong key is
+        /// typed into the key dialog, and the dialog's answer is returned.
+        /// </summary>
+        public static string WrongKeyAnswer(Form program)
+        {
+            Modal modal = Modal.Run(program.Show, Modal.Yes, form =>
+            {
+                ((TextBox)Get(form, "txtKey")).Text = "ABCD";
+                Click(form, "butOK");
+                form.Close();
+            }, Modal.OK);
+            program.Dispose();
+            return modal.Messages[1];
+        }
+
         /// <summary>Runs an action on a thread of its own and passes on what it throws.</summary>
         public static void OnThread(Action action)
         {
@@ -151,7 +167,6 @@ namespace Tests
     public class Modal
     {
         public readonly List<string> Messages = new List<string>();
-        public readonly List<string> Captions = new List<string>();
 
         public static Modal Run(Action action, params Action<Form>[] answers)
         {
@@ -166,7 +181,6 @@ namespace Tests
                 {
                     if (!form.Modal || !form.Visible || seen.Contains(form)) continue;
                     seen.Add(form);
-                    modal.Captions.Add(form.Text);
                     FieldInfo text = form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
                     if (text != null) modal.Messages.Add((string)text.GetValue(form));
                     if (queue.Count == 0) throw new InvalidOperationException("Unexpected window: " + form.Text + " " + (text == null ? "" : text.GetValue(form)));
@@ -211,6 +225,5 @@ namespace Tests
         public static readonly Action<Form> No = f => Answer(f, DialogResult.No);
         public static readonly Action<Form> Yes = f => Answer(f, DialogResult.Yes);
         public static readonly Action<Form> OK = f => Answer(f, DialogResult.OK);
-        public static readonly Action<Form> Close = f => f.Close();
     }
 }
