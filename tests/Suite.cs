@@ -74,6 +74,9 @@ namespace Tests
                             return Assembly.LoadFrom(Path.Combine(Root, folder, name + ext));
                 return null;
             };
+            // The converter carries a copy of the calculator; the calculator's own, in IFDCalc,
+            // is the one all tests use.
+            Assembly.LoadFrom(Path.Combine(Root, "IFDCalc", "NorvaZo.exe"));
         }
 
         /// <summary>
