@@ -65,6 +65,8 @@ namespace Tests
             Assert.Equal("12+", calc.StatementText);
             Press("butmult");
             Assert.Equal("15", calc.MResultText);
+            Label running = (Label)Suite.Get(calc.MResult, "lbl");
+            Assert.True(Suite.Draws(running, running.ClientRectangle));
             Assert.Equal("18", Calculate("but2"));
             Assert.Equal("12+3*2", calc.StatementText);
         }

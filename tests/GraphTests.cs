@@ -84,6 +84,8 @@ namespace Tests
         {
             Assert.Equal("sin(#x)", Get<TextBox>("tbFunction").Text);
             Assert.Equal("Plot", Get<Button>("butDraw").Text);
+            Button plot = Get<Button>("butDraw");
+            Assert.True(Suite.Draws(plot, Rectangle.Inflate(plot.ClientRectangle, -4, -4)));
             Assert.Equal("View Functions", Get<MenuItem>("miView").Text);
             Assert.Equal(13, Get<ComboBox>("cbMathFunc").Items.Count);
             Assert.Equal(1, Get<ComboBox>("cbMathFunc").SelectedIndex);
@@ -176,6 +178,7 @@ namespace Tests
             Label readOut = Get<Label>("labMouse");
             Assert.True(readOut.Visible);
             Assert.Equal("-3.9992,\r\n-4.0072", readOut.Text);
+            Assert.True(Suite.Draws(readOut, new Rectangle(0, readOut.Height / 2, readOut.Width, readOut.Height / 2)));
             Mouse("Form1_MouseUp", 24, 216);
             Assert.False(readOut.Visible);
         }

@@ -156,6 +156,22 @@ namespace Tests
             System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("pkill", "-f " + exe) { UseShellExecute = false }).WaitForExit();
         }
 
+        /// <summary>
+        /// Whether a control, painted as Mono paints it, draws anything but its background inside
+        /// the area (its caption, say).
+        /// </summary>
+        public static bool Draws(Control control, System.Drawing.Rectangle area)
+        {
+            using (System.Drawing.Bitmap picture = new System.Drawing.Bitmap(control.Width, control.Height))
+            {
+                control.DrawToBitmap(picture, new System.Drawing.Rectangle(0, 0, control.Width, control.Height));
+                for (int x = area.Left; x < area.Right; x++)
+                    for (int y = area.Top; y < area.Bottom; y++)
+                        if (picture.GetPixel(x, y).ToArgb() != control.BackColor.ToArgb()) return true;
+            }
+            return false;
+        }
+
         public static void Menu(object target, string item)
         {
             ((MenuItem)Get(target, item)).PerformClick();

@@ -297,9 +297,8 @@ namespace CalvaVan
         /// </summary>
         private void ResetLabelSize()
         {
-            // The height is read from the field, which holds the same value as LabelHeight, and
-            // grows to the font's line, which Mono's label needs to draw the text at all.
-            lbl.Size = new System.Drawing.Size(LabelWidth, Math.Max(m_LabelHeight, m_Font.Height));
+            // The height is read from the field, which holds the same value as LabelHeight.
+            lbl.Size = new System.Drawing.Size(LabelWidth, m_LabelHeight);
         }
         /// <summary>
         /// Init label text
@@ -314,7 +313,6 @@ namespace CalvaVan
         private void ResetLabelFont()
         {
             lbl.Font = font;
-            ResetLabelSize();
         }
         /// <summary>
         /// Init label text colour
