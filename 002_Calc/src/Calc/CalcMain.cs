@@ -988,6 +988,8 @@ namespace Calc {
             this.MemoryItem.Location = new System.Drawing.Point(74, 25);
             this.MemoryItem.Size = new System.Drawing.Size(20, 15);
             this.MemoryItem.TextAlign = System.Drawing.ContentAlignment.TopCenter;
+            this.MemoryItem.MouseDown += new System.Windows.Forms.MouseEventHandler(this.MemoryItem_MouseDown);
+            this.MemoryItem.MouseUp += new System.Windows.Forms.MouseEventHandler(this.CalcMain_MouseUp);
             // 
             // pnlMemoryValue
             // 
@@ -1754,6 +1756,12 @@ namespace Calc {
         private void CalcMain_MouseDown(object sender, MouseEventArgs e) {
             ShowMemory(e);
             return;
+        }
+
+        private void MemoryItem_MouseDown(object sender, MouseEventArgs e) {
+            // Under Mono the label takes the press itself: it goes on to the form's handler, at
+            // the form's point.
+            CalcMain_MouseDown(sender, new MouseEventArgs(e.Button, e.Clicks, e.X + this.MemoryItem.Left, e.Y + this.MemoryItem.Top, e.Delta));
         }
 
         private void CalcMain_MouseUp(object sender, MouseEventArgs e) {
