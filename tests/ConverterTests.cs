@@ -92,6 +92,7 @@ namespace Tests
             Settings(form =>
             {
                 ListView list = (ListView)Suite.Get(form, "custLV");
+                Assert.True(Suite.Draws(list, new System.Drawing.Rectangle(0, 0, list.Columns[0].Width, 12)));
                 Assert.Equal(4, list.Items.Count);
                 Assert.Equal("Metre", list.Items[0].Text);
                 Assert.Equal("m", list.Items[0].SubItems[1].Text);

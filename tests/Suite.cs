@@ -157,16 +157,22 @@ namespace Tests
         }
 
         /// <summary>
-        /// Whether a control, painted as Mono paints it, draws anything but its background inside
-        /// the area (its caption, say).
+        /// Whether a control, as Mono shows it on the screen, draws anything but its background
+        /// inside the area (its caption, say).
         /// </summary>
         public static bool Draws(Control control, System.Drawing.Rectangle area)
         {
-            using (System.Drawing.Bitmap picture = new System.Drawing.Bitmap(control.Width, control.Height))
+            for (int i = 0; i < 10; i++)
             {
-                control.DrawToBitmap(picture, new System.Drawing.Rectangle(0, 0, control.Width, control.Height));
-                for (int x = area.Left; x < area.Right; x++)
-                    for (int y = area.Top; y < area.Bottom; y++)
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(20);
+            }
+            using (System.Drawing.Bitmap picture = new System.Drawing.Bitmap(area.Width, area.Height))
+            {
+                using (System.Drawing.Graphics g = System.Drawing.Graphics.FromImage(picture))
+                    g.CopyFromScreen(control.PointToScreen(area.Location), System.Drawing.Point.Empty, area.Size);
+                for (int x = 0; x < area.Width; x++)
+                    for (int y = 0; y < area.Height; y++)
                         if (picture.GetPixel(x, y).ToArgb() != control.BackColor.ToArgb()) return true;
             }
             return false;

@@ -34,9 +34,11 @@ namespace CustomListView
 
 			ds = new DataSet();
 			da = new SqlCeDataAdapter();
-			// Mono keeps a list view's selection only once its window exists, and the dialogs
-			// select an item before they are shown.
+			// Mono keeps a list view's selection only once its window has been made, and the
+			// dialogs select an item before they are shown. A window made this early draws its
+			// column captions blank, so it is let go again and made anew when shown.
 			this.CreateHandle();
+			this.DestroyHandle();
 		}
 
 		/// <summary>
