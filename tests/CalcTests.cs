@@ -150,6 +150,9 @@ namespace Tests
             Assert.Equal("0.25", Calculate("but1divx", "but4"));
             Press("butc");
             Assert.Equal("1'024", Calculate("but2", "butpower", "but1", "but0"));
+            Press("butc", "but1", "but0", "butpower", "but4", "but0", "but0");
+            Modal overflow = Modal.Run(() => Press("butres"), Modal.OK);
+            Assert.Equal("Overflow: the result is out of range.", overflow.Messages[0]);
         }
 
         [Fact]
@@ -208,11 +211,17 @@ namespace Tests
             Assert.Equal("M2 = 9", Item("M2").Text);
             Press("butmc");
             Assert.Equal("M2 (Empty)", Item("M2").Text);
-            Item("M1").PerformClick();
             Control indicator = (Control)Suite.Get(calc, "MemoryItem");
-            Suite.Call(calc, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, indicator.Left + 2, indicator.Top + 2, 0));
-            Assert.True(((Control)Suite.Get(calc, "pnlMemoryValue")).Visible);
+            Control panel = (Control)Suite.Get(calc, "pnlMemoryValue");
+            MouseEventArgs press = new MouseEventArgs(MouseButtons.Left, 1, 2, 2, 0);
+            Suite.Call(indicator, "OnMouseDown", press);
+            Assert.Equal("M2 (Empty)", ((Control)Suite.Get(calc, "lblMemoryValue")).Text);
+            Item("M1").PerformClick();
+            Suite.Call(indicator, "OnMouseDown", press);
+            Assert.True(panel.Visible);
             Assert.Equal("M1 = 6", ((Control)Suite.Get(calc, "lblMemoryValue")).Text);
+            Suite.Call(indicator, "OnMouseUp", press);
+            Assert.False(panel.Visible);
         }
 
         [Fact]
@@ -241,6 +250,7 @@ namespace Tests
             Modal.Run(() => Item("ConstSettings").PerformClick(), form =>
             {
                 ListView list = (ListView)Suite.Get(form, "custLV");
+                Assert.True(Suite.Draws(list, new System.Drawing.Rectangle(0, 0, list.Columns[0].Width, 12)));
                 Assert.Equal(7, list.Items.Count);
                 Assert.True(list.Items[0].Checked);
                 list.Items[0].Checked = false;

@@ -50,6 +50,7 @@ namespace Tests
             Assert.Equal("Invalid argument for the function 'asin'.", Calculate("asin((2.000))"));
             Assert.Equal("Invalid argument for the function 'acos'.", Calculate("acos((-1.500))"));
             Assert.Equal("Overflow: the result is out of range.", Calculate("1E308*10.000"));
+            Assert.Equal("Invalid argument for the function 'power'.", Calculate("power(0.000,-1.000)"));
             Assert.Equal("", Calculate("5+"));
         }
 

@@ -1,7 +1,8 @@
 // Part of the SQL Server CE stand-in: the functions as SQL Server CE names them, registered with
 // SQLite. log is the natural logarithm, log10 the common one. A function whose argument is outside
-// its domain (log of a non-positive number, sqrt of a negative, asin or acos beyond +-1, cot of 0)
-// records its name, and the command raises the error that SQL Server CE would.
+// its domain (log of a non-positive number, sqrt of a negative, asin or acos beyond +-1, cot of 0),
+// or whose result is out of range for arguments in its domain (power(10, 400)), records the error
+// that SQL Server CE would raise, and the command raises it.
 using System;
 using System.Globalization;
 using Mono.Data.Sqlite;
@@ -10,7 +11,7 @@ namespace System.Data.SqlServerCe
 {
     internal abstract class SqlCeFunctions : SqliteFunction
     {
-        [ThreadStatic] internal static string Failed;
+        [ThreadStatic] internal static SqlCeException Failed;
         private static bool registered;
 
         internal static void Register()
@@ -26,6 +27,7 @@ namespace System.Data.SqlServerCe
         public override object Invoke(object[] args)
         {
             string name = ((SqliteFunctionAttribute)Attribute.GetCustomAttribute(GetType(), typeof(SqliteFunctionAttribute))).Name;
+            bool overflow = false;
             try
             {
                 double[] a = new double[args.Length];
@@ -37,10 +39,16 @@ namespace System.Data.SqlServerCe
                 double result = Eval(a);
                 if (!double.IsNaN(result) && !double.IsInfinity(result)) return result;
             }
+            catch (OverflowException)
+            {
+                overflow = true;
+            }
             catch (Exception)
             {
             }
-            if (Failed == null) Failed = name;
+            if (Failed == null)
+                Failed = overflow ? new SqlCeException(SqlCeError.Overflow, "The result of " + name + " is out of range.", name)
+                    : new SqlCeException(SqlCeError.FunctionArgument, "The function " + name + " has no value for its argument.", name);
             return DBNull.Value;
         }
 
@@ -54,7 +62,16 @@ namespace System.Data.SqlServerCe
         private class Sqrt : SqlCeFunctions { protected override double Eval(double[] a) { return Math.Sqrt(a[0]); } }
 
         [SqliteFunction(Name = "power", Arguments = 2, FuncType = FunctionType.Scalar)]
-        private class Power : SqlCeFunctions { protected override double Eval(double[] a) { return Math.Pow(a[0], a[1]); } }
+        private class Power : SqlCeFunctions
+        {
+            // Only 0 to a negative power is outside the domain; any other infinite power overflows.
+            protected override double Eval(double[] a)
+            {
+                double result = Math.Pow(a[0], a[1]);
+                if (double.IsInfinity(result) && a[0] != 0) throw new OverflowException();
+                return result;
+            }
+        }
 
         [SqliteFunction(Name = "pi", Arguments = 0, FuncType = FunctionType.Scalar)]
         private class Pi : SqlCeFunctions { protected override double Eval(double[] a) { return Math.PI; } }

@@ -106,7 +106,7 @@ namespace System.Data.SqlServerCe
                             for (int i = 0; i < row.Length; i++)
                                 row[i] = Normalize(r.GetValue(i), result.Types[i]);
                             if (SqlCeFunctions.Failed != null)
-                                throw new SqlCeException(SqlCeError.FunctionArgument, "The function " + SqlCeFunctions.Failed + " has no value for its argument.", SqlCeFunctions.Failed);
+                                throw SqlCeFunctions.Failed;
                             foreach (object value in row)
                             {
                                 if (divides && value is DBNull)
