@@ -83,8 +83,8 @@ namespace Tests
         public void Start_shows_the_default_function_and_the_captions()
         {
             Assert.Equal("sin(#x)", Get<TextBox>("tbFunction").Text);
-            Assert.Equal("Plot", Get<Button>("butDraw").Text);
             Button plot = Get<Button>("butDraw");
+            Assert.Equal("Plot", plot.Text);
             Assert.True(Suite.Draws(plot, Rectangle.Inflate(plot.ClientRectangle, -4, -4)));
             Assert.Equal("View Functions", Get<MenuItem>("miView").Text);
             Assert.Equal(13, Get<ComboBox>("cbMathFunc").Items.Count);
