@@ -56,6 +56,19 @@ namespace Tests
             Assert.Equal("Scientific Calculator", calc.Text);
             Assert.Equal("0", calc.ResultText);
             Assert.NotNull(Microsoft.Win32.Registry.LocalMachine.OpenSubKey(@"HKEY_LOCAL_MACHINE\SOFTWARE\ZENNODOR\NorvaZo"));
+            string database = Suite.In("IFDCalc", "calc.sdf");
+            File.Move(database, database + ".away");
+            try
+            {
+                CalcMain without = null;
+                Modal.Run(() => { without = new CalcMain(); without.Show(); }, Modal.OK, Modal.No);
+                Assert.Equal(2, ((MenuItem)Suite.Get(without, "Constants")).MenuItems.Count);
+                without.Dispose();
+            }
+            finally
+            {
+                File.Move(database + ".away", database);
+            }
         }
 
         [Fact]
@@ -93,9 +106,15 @@ namespace Tests
         }
 
         [Fact]
-        public void Result_is_grouped_by_thousands()
+        public void Result_is_grouped_by_thousands_and_a_long_one_scrolls()
         {
             Assert.Equal("1'234'567", Calculate("but1", "but2", "but3", "but4", "but5", "but6", "but7", "butmult", "but1"));
+            Press("butc");
+            Assert.Equal("1.15292150460685E+18", Calculate("but2", "butpower", "but6", "but0"));
+            Label shown = (Label)Suite.Get(calc.Result, "lbl");
+            Suite.Call(shown, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 10, 7, 0));
+            Suite.Call(shown, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, 100, 7, 0));
+            Assert.Equal("292150460685E+18", calc.ResultText);
         }
 
         [Fact]
@@ -128,6 +147,8 @@ namespace Tests
             Assert.Equal("30", Calculate("butasin", "but0", "butp", "but5"));
             Press("butc");
             Assert.Equal("45", Calculate("butacotg", "but1"));
+            Press("butc");
+            Assert.Equal("121", Calculate("but5", "butnfac", "butasin", "butplus", "but1"));
         }
 
         [Fact]
@@ -150,6 +171,8 @@ namespace Tests
             Assert.Equal("0.25", Calculate("but1divx", "but4"));
             Press("butc");
             Assert.Equal("1'024", Calculate("but2", "butpower", "but1", "but0"));
+            Press("butc");
+            Assert.Equal("65", Calculate("but2", "butpower", "but3", "butpower", "but2", "butplus", "but1"));
             Press("butc", "but1", "but0", "butpower", "but4", "but0", "but0");
             Modal overflow = Modal.Run(() => Press("butres"), Modal.OK);
             Assert.Equal("Overflow: the result is out of range.", overflow.Messages[0]);
@@ -222,6 +245,8 @@ namespace Tests
             Assert.Equal("M1 = 6", ((Control)Suite.Get(calc, "lblMemoryValue")).Text);
             Suite.Call(indicator, "OnMouseUp", press);
             Assert.False(panel.Visible);
+            Modal.Run(() => Press("butc", "but1", "but0", "but0", "but0", "butmult", "but2", "butres", "butmp"));
+            Assert.Equal("M1 = 2006", Item("M1").Text);
         }
 
         [Fact]
@@ -267,6 +292,9 @@ namespace Tests
             ConstantsSettings settings = new ConstantsSettings();
             settings.Show();
             ListView list = (ListView)Suite.Get(settings, "custLV");
+            bool ticked = list.Items[0].Checked;
+            string first = list.Items[0].Text;
+            list.Items[0].Checked = !ticked;
             Modal messages = Modal.Run(() => Suite.Menu(settings, "menuAdd"), edit =>
             {
                 Suite.Click(edit, "butSave");
@@ -282,6 +310,8 @@ namespace Tests
             ListViewItem added = list.FindItemWithText("Rg");
             Assert.Equal("8.314", added.SubItems[1].Text);
             Assert.True(added.Checked);
+            Assert.Equal(!ticked, list.FindItemWithText(first).Checked);
+            list.FindItemWithText(first).Checked = ticked;
 
             list.SelectedItems.Clear();
             added.Selected = true;
@@ -300,6 +330,28 @@ namespace Tests
             Assert.Equal(7, list.Items.Count);
             Assert.Null(list.FindItemWithText("Rg"));
             settings.Dispose();
+
+            string database = Suite.In("IFDCalc", "calc.sdf");
+            File.Copy(database, database + ".kept", true);
+            try
+            {
+                new DBCal("Data Source = " + database).ExecuteSQLCEQuery("DELETE FROM constants");
+                ConstantsSettings empty = new ConstantsSettings();
+                empty.Show();
+                Modal.Run(() => Suite.Menu(empty, "menuEdit"));
+                Modal.Run(() => Suite.Menu(empty, "menuAdd"), edit =>
+                {
+                    ((TextBox)Suite.Get(edit, "txtName")).Text = "Rg";
+                    ((TextBox)Suite.Get(edit, "txtValue")).Text = "8.314";
+                    Suite.Click(edit, "butSave");
+                });
+                Assert.Equal("Rg", ((ListView)Suite.Get(empty, "custLV")).Items[0].Text);
+                empty.Dispose();
+            }
+            finally
+            {
+                File.Copy(database + ".kept", database, true);
+            }
         }
 
         [Fact]
@@ -309,6 +361,8 @@ namespace Tests
             {
                 ListBox list = (ListBox)Suite.Get(form, "lbSkins");
                 Assert.Equal(new object[] { "Blue" }, new System.Collections.ArrayList(list.Items).ToArray());
+                Suite.Click(form, "butLoad");
+                Assert.True(form.Visible);
                 list.SelectedIndex = 0;
                 Assert.NotNull(((PictureBox)Suite.Get(form, "pbPreview")).Image);
                 Suite.Click(form, "butLoad");
@@ -327,6 +381,8 @@ namespace Tests
             {
                 ListBox list = (ListBox)Suite.Get(form, "lbLang");
                 Assert.Equal(new object[] { "English" }, new System.Collections.ArrayList(list.Items).ToArray());
+                Suite.Click(form, "butLoad");
+                Assert.True(form.Visible);
                 list.SelectedIndex = 0;
                 Suite.Click(form, "butLoad");
             });

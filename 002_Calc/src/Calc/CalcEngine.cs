@@ -412,9 +412,12 @@ namespace Calc
 			}
 
 			// Chained powers: the previous "power(a,b" is closed first, so it becomes the base of
-			// the next one.
+			// the next one, and is no longer pending.
 			if (LastOperation == "^")
+			{
 				Statement = Statement + ")";
+				power--;
+			}
 
 			// A base ending with ")" starts at its matching "(" (plus any function name before
 			// it); otherwise at the start of the last number.
@@ -641,7 +644,7 @@ namespace Calc
 		{
 			// Applies the operation to the active slot through the engine: slot "5", "+" and entry
 			// "3" store "8".
-			M[MActive] = EvaluateStatement(M[MActive] + Operation + Display.ResultText);
+			M[MActive] = EvaluateStatement(M[MActive] + Operation + RemoveDigitalGrouping(Display.ResultText));
 		}
 
 		/// <summary>
@@ -1390,6 +1393,10 @@ namespace Calc
 				// fonctions
 				case 2:
 					{
+						// An arc key that AddFunction refuses leaves Statement unchanged; the wrapper
+						// counters it raised are then taken back.
+						string before = Statement;
+						int arcBefore = arcfunctions, arccotgBefore = arccotg;
 						switch (button.Action)
 						{
 							case 6:
@@ -1492,6 +1499,11 @@ namespace Calc
 								break;
 
 
+						}
+						if (Statement == before)
+						{
+							arcfunctions = arcBefore;
+							arccotg = arccotgBefore;
 						}
 						break;
 					}

@@ -1219,7 +1219,11 @@ namespace Calc {
         /// </summary>
         [MTAThread]
         private static void Main() {
-            Application.Run( new CalcMain() );
+            CalcMain main = new CalcMain();
+            // A check that fails in the constructor leaves the form half built, without its
+            // registration, and the application ends there.
+            if (main.register != null)
+                Application.Run( main );
         }
 
         /// <summary>
@@ -1731,7 +1735,9 @@ namespace Calc {
             try {
                 cn.Open();
             } catch (SqlCeException) {
-                return new DataSet();
+                DataSet empty = new DataSet();
+                empty.Tables.Add(Table);
+                return empty;
             } finally {
                 if (cn.State == System.Data.ConnectionState.Open)
                     cn.Close();
@@ -1823,7 +1829,8 @@ namespace Calc {
         private bool CheckSkin() {
             try {
                 Assembly a = Assembly.LoadFrom(Skin);
-                a.GetManifestResourceStream(this.NameSpace + ".display.gif");
+                if (a.GetManifestResourceStream(this.NameSpace + ".display.gif") == null || a.GetManifestResourceStream(this.NameSpace + ".background.gif") == null)
+                    throw new FileNotFoundException(this.NameSpace);
             } catch (Exception) {
                 MessageBox.Show(Languages.GetMessage("C-01"), Languages.GetMessage("C-02"), MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1);
                 return false;

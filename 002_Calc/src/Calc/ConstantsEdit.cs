@@ -293,8 +293,8 @@ namespace Calc
 				if (NEWROW)
 				{
 					// The new ID is the current maximum plus one; on an empty table max(ID) is
-					// NULL, so the ID text comes out empty.
-					SqlCeDataAdapter daID = new SqlCeDataAdapter("SELECT max(ID) + 1 FROM " + Table, conn);
+					// NULL, which counts as 0, so the first ID is 1.
+					SqlCeDataAdapter daID = new SqlCeDataAdapter("SELECT COALESCE(max(ID), 0) + 1 FROM " + Table, conn);
 
 					ds.Tables.Add("ID");
 					daID.Fill(ds.Tables["ID"]);

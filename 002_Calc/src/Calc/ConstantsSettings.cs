@@ -258,13 +258,17 @@ namespace Calc
 			try
 			{
 				// If nothing is selected the index lookup throws, and editing falls back to the
-				// first row; with an empty list that fallback throws as well.
+				// first row; with an empty list there is nothing to edit.
 				Where = "WHERE ID = " + custLV.Items[custLV.SelectedIndices[0]].SubItems[IDColumn].Text;
 			}
 			catch (Exception) 
 			{
+				if (custLV.Items.Count == 0) return;
 				Where = "WHERE ID = " + custLV.Items[0].SubItems[IDColumn].Text;
 			}
+
+			// The list is reloaded below, so its ticks are saved first, as on close.
+			ConstantsSettings_Closing(this, null);
 
 			Form frm = new ConstantsEdit(Where, false);
 			frm.ShowDialog();
@@ -279,6 +283,7 @@ namespace Calc
 			// and no existing row is edited.
 			string Where = "WHERE Name = ''";
 
+			ConstantsSettings_Closing(this, null);
 			Form frm = new ConstantsEdit(Where, true);
 			frm.ShowDialog();
 			FillLV();
@@ -299,6 +304,7 @@ namespace Calc
 				catch (Exception) 
 				{return;}
 
+				ConstantsSettings_Closing(this, null);
 				SqlCeConnection conn = new SqlCeConnection(DirectoryStructure.DatabaseLocation);
 			
 				try 

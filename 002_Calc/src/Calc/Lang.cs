@@ -165,6 +165,7 @@ namespace Calc
 
         private void LoadLang()
         {
+            if (this.txtSelectedLng.Text == "") return;
             DataSet dsXmlFile = new DataSet();
             string ltbl = "Language";
             object[] objects = new object[1];
@@ -197,7 +198,7 @@ namespace Calc
         {
 
             this.txtSelectedLng.Text = this.lbLang.SelectedItem.ToString();
-            string temp = this.txtSelectedLng.Text.Substring(0, this.txtSelectedLng.Text.Length - 4);
+            string temp = this.txtSelectedLng.Text.Substring(0, Math.Max(0, this.txtSelectedLng.Text.Length - 4));
    
         }
 
@@ -240,6 +241,9 @@ namespace Calc
         }
 
         private int m_status = -1;
+        // Set while a failure is reported: the message's own lookup fails the same way and then
+        // reports nothing, instead of recursing.
+        private static bool m_reporting = false;
 
         public Languages()
         {
@@ -256,8 +260,13 @@ namespace Calc
                 }
                 catch(Exception)
                 {
-                    MessageBox.Show(GetMessage("C-01"), GetMessage("C-02"), MessageBoxButtons.OK,
-                        MessageBoxIcon.Error);
+                    if (!m_reporting)
+                    {
+                        m_reporting = true;
+                        MessageBox.Show(GetMessage("C-01"), GetMessage("C-02"), MessageBoxButtons.OK,
+                            MessageBoxIcon.Error);
+                        m_reporting = false;
+                    }
                     m_status = 0;
                     return;
                 }
@@ -279,8 +288,13 @@ namespace Calc
             }
             catch(Exception)
             {
-                MessageBox.Show(GetMessage("C-03"), GetMessage("C-02"), MessageBoxButtons.OK,
-                    MessageBoxIcon.Error);
+                if (!m_reporting)
+                {
+                    m_reporting = true;
+                    MessageBox.Show(GetMessage("C-03"), GetMessage("C-02"), MessageBoxButtons.OK,
+                        MessageBoxIcon.Error);
+                    m_reporting = false;
+                }
                 m_status = 0;
                 return "lngEnglish";
                 

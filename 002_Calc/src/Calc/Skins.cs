@@ -176,6 +176,7 @@ namespace Calc
         /// </summary>
         private void LoadSkin()
         {
+            if (txtSelectedSkin.Text == "") return;
             // This builds a single-table, single-row DataSet, and WriteXml replaces the settings
             // file with it.
             DataSet TempDataSet = new DataSet();

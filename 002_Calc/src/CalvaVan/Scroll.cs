@@ -167,7 +167,7 @@ namespace CalvaVan
                 picCurrPositon = 0;
 
                 ScrollIndicator.Location = new Point(label.Location.X  + label.Width -7, ScrollIndicator.Location.Y);
-				if(Value.Length - len >= 0)
+				if(Value.Length - StringMaxLength >= 0)
 					start = Value.Length - StringMaxLength;
 
 

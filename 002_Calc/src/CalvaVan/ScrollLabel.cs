@@ -255,6 +255,9 @@ namespace CalvaVan
             lbl.Location = new Point(0, 0);
             lbl.TextAlign = ContentAlignment.MiddleCenter;
             ResetLabelText();
+            // The label covers the panel from 0,0, so its presses are the panel's, at the same point.
+            lbl.MouseDown += new MouseEventHandler(ScrollLabel_MouseDown);
+            lbl.MouseUp += new MouseEventHandler(ScrollLabel_MouseUp);
             this.Controls.Add(lbl);
             // The label stays behind the picture box that is added after it.
             lbl.SendToBack();

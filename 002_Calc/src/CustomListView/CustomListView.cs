@@ -231,7 +231,7 @@ namespace CustomListView
 
 		public void ColumnClick_method(object sender,	ColumnClickEventArgs  e)
 		{
-			this.SetSortValue(((DataView)DataSource).Table.Columns[e.Column].ColumnName,GetNextOrderState());
+			this.SetSortValue((DataSource is DataView ? ((DataView)DataSource).Table : (DataTable)DataSource).Columns[e.Column].ColumnName,GetNextOrderState());
 			this.RefreshList(DataSource);
 		} // function
 
