@@ -100,6 +100,8 @@ namespace Tests
             Assert.Equal(1, Math.Round(Curve(0).ArrY[158], 2));
             Color at = Picture().GetPixel(158, 120 - 24);
             Assert.Equal(Color.Red.ToArgb(), at.ToArgb());
+            Plot("100*#x");
+            Assert.Equal(Color.Red.ToArgb(), Picture().GetPixel(120, 116).ToArgb());
         }
 
         [Fact]
@@ -149,6 +151,17 @@ namespace Tests
             Assert.Equal("The scale exceeds 2000. Set a smaller scale.", big.Messages[0]);
             Modal grid = Modal.Run(() => Scale("-5", "5", "-5", "5", "0.1"), Modal.OK);
             Assert.Equal("The Grid's step is too small.", grid.Messages[0]);
+            Modal empty = Modal.Run(() => Scale("", "10", "-2", "2", "1"), Modal.OK);
+            Assert.Equal("Grid step value is incorrect.", empty.Messages[0]);
+            Modal zoom = Modal.Run(() => { Scale("-0.001", "0.001", "-5", "5", "1"); plotter.Refresh(); }, Modal.OK);
+            Assert.Equal("You can not zoom more", zoom.Messages[0]);
+            Scale("2", "12", "-5", "5", "1");
+            Suite.Menu(plotter, "miSetFunction");
+            Get<TextBox>("tbFunction").Text = "5";
+            Get<RadioButton>("rbFunkY").Checked = true;
+            Suite.Click(plotter, "butFuncOK");
+            Suite.Click(plotter, "butDraw");
+            Assert.Equal(Curve(1).Clr.ToArgb(), Picture().GetPixel(72, 60).ToArgb());
             Suite.Click(plotter, "butDefolt");
             Assert.Equal("-5", Get<TextBox>("textBox2").Text);
             Assert.Equal("5", Get<TextBox>("textBox5").Text);
@@ -252,6 +265,13 @@ namespace Tests
             Get<ComboBox>("cbPIntecY2").SelectedIndex = 2;
             Modal none = Modal.Run(() => Suite.Click(plotter, "butPanIntecOK"), Modal.OK);
             Assert.Equal("The two Functions do not intersect.", none.Messages[0]);
+            Plot("#x");
+            Plot("4.95");
+            Suite.Menu(plotter, "miIntersec");
+            Get<ComboBox>("cbPIntecY1").SelectedIndex = 3;
+            Get<ComboBox>("cbPIntecY2").SelectedIndex = 4;
+            Suite.Click(plotter, "butPanIntecOK");
+            Assert.StartsWith("P1 x: 4.95", points.Items[0].ToString());
         }
 
         [Fact]
@@ -261,6 +281,8 @@ namespace Tests
             {
                 ListBox list = (ListBox)Suite.Get(form, "lbLang");
                 Assert.Equal("English", list.Items[0]);
+                Suite.Click(form, "butLoad");
+                Assert.True(form.Visible);
                 form.Close();
             });
             Suite.Menu(plotter, "miAbout");

@@ -1210,14 +1210,15 @@ namespace CalcGraph
 		
 		private void butOK_Click(object sender, System.EventArgs e)
 		{
-			double tb2 = double.Parse(textBox2.Text,Globals.NFI);
-			double tb3 = double.Parse(textBox3.Text,Globals.NFI);
-			double tb4 = double.Parse(textBox4.Text,Globals.NFI);
-			double tb5 = double.Parse(textBox5.Text,Globals.NFI);
+			double tb2, tb3, tb4, tb5;
 											double htStepX ;
 											double htStepY;
 			try
 			{
+				tb2 = double.Parse(textBox2.Text,Globals.NFI);
+				tb3 = double.Parse(textBox3.Text,Globals.NFI);
+				tb4 = double.Parse(textBox4.Text,Globals.NFI);
+				tb5 = double.Parse(textBox5.Text,Globals.NFI);
 					// The pixels per unit along X for the entered range are used only to check the
 					// grid spacing. If both X bounds are equal the division is by zero.
 					htStepX = Math.Round(Math.Abs(	240/(tb3-tb2)			),accuracy);
@@ -1310,10 +1311,9 @@ namespace CalcGraph
 											stepBackX=Math.Round(Math.Abs(							240/scaleX		),accuracy);
 											// Centre X is the pixel offset of x = 0 from the left
 											// edge: 240 px over the range, so for -5..5, stepBackX
-											// = 24 and centerX = |-5*24| = 120. Taking Abs means a
-											// range lying wholly right of zero still gives a
-											// positive centre.
-											centerX = Math.Round(Math.Abs(firstValueX*stepBackX),accuracy);
+											// = 24 and centerX = -(-5*24) = 120. A range lying
+											// wholly right of zero gives a negative centre.
+											centerX = Math.Round(-firstValueX*stepBackX,accuracy);
 											
 											scaleY = Math.Round(Math.Abs(		(tb5- tb4)							),accuracy);
 											// The Y axis is stored top-down: firstValueY is the
@@ -1440,7 +1440,7 @@ namespace CalcGraph
 			bool defoltScale = false;
 			//if you wish to zoom more scale will change
 			if(Math.Round(firstValueY,accuracy) == Math.Round(firstValueY-stepY*40,accuracy) || 
-			Math.Round(firstValueY,accuracy) == Math.Round(firstValueY-stepY*40,accuracy))
+			Math.Round(firstValueX,accuracy) == Math.Round(firstValueX+stepX*40,accuracy))
 			{
 				if(MessageBox.Show(mbText4,
 					mBoxWarning,
@@ -1955,7 +1955,7 @@ namespace CalcGraph
 
 		private void butViewClear_Click(object sender, System.EventArgs e)
 		{
-			if(whichGrafik > 0)
+			if(whichGrafik > 0 && listBoxFunction.SelectedIndex >= 0)
 			{
 				// Removal moves the last curve into the removed slot and shrinks the count, so the
 				// order of curves changes after a delete.

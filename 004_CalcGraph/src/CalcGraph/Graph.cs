@@ -393,7 +393,7 @@ namespace CalcGraph
 					if(arrY[i-1]<=0)
 					{
 						x = Math.Abs(arrY[i-1] * stepBackY) + centerY;
-						y = Math.Abs(arrY[i] * stepBackY) + centerY;
+						y = - (arrY[i] * stepBackY) + centerY;
 					}
 					else
 					{

@@ -63,8 +63,8 @@ namespace CalcGraph
             else { y1 = graf1.ArrX; x1 = graf1.ArrY; }
 
             double[] x2;
-            if (graf2.funkY) { y2 = graf2.ArrY; x2 = graf1.ArrX; }
-            else { y2 = graf2.ArrX; x2 = graf1.ArrY; }
+            if (graf2.funkY) { y2 = graf2.ArrY; x2 = graf2.ArrX; }
+            else { y2 = graf2.ArrX; x2 = graf2.ArrY; }
 
             //Проверка за допиране
             for (int i = 1; i < 240; i++)
@@ -103,7 +103,7 @@ namespace CalcGraph
                             continue;
                         }
                         int poz2 = i;
-                        while (true) // намиране на точката на пресичане
+                        while (poz2 < y1.Length - 1) // намиране на точката на пресичане
                         {
                             poz2++;
                             if ((y1[poz2 - 1] != y2[poz2 - 1]) || (y1[poz2] != y2[poz2]))
@@ -278,14 +278,14 @@ namespace CalcGraph
                     if (graf1.Length > j && graf1[j] == graf2[j])
                         continue;
                     else
-                        if (graf1[j] > graf2[j])
+                        if (graf1.Length > j && graf1[j] > graf2[j])
                             return true;
                 }
                 else if (graf1[i - 1] <= graf2[i - 1])
                 {
                     if (graf1.Length > j && graf1[j] == graf2[j])
                         continue;
-                    if (graf1[j] < graf2[j])
+                    if (graf1.Length > j && graf1[j] < graf2[j])
                         return true;
                 }
                 break;

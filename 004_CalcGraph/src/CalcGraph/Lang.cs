@@ -140,6 +140,7 @@ namespace CalcGraph
 
         private void LoadLang()
         {
+            if (this.txtSelectedLng.Text == "") return;
             DataSet ds = new DataSet();
             string mTable = "Language";
             object[] objArr = new object[1];
@@ -176,7 +177,7 @@ namespace CalcGraph
         private void lbSkins_SelectedIndexChanged(object sender, System.EventArgs e)
         {
             txtSelectedLng.Text = lbLang.SelectedItem.ToString();
-            string lng = this.txtSelectedLng.Text.Substring(0, this.txtSelectedLng.Text.Length - 4);
+            string lng = this.txtSelectedLng.Text.Substring(0, Math.Max(0, this.txtSelectedLng.Text.Length - 4));
         }
 
         private void butLoad_Click(object sender, System.EventArgs e)
