@@ -141,6 +141,8 @@ namespace Tests
             {
                 ListBox list = (ListBox)Suite.Get(form, "lbLang");
                 Assert.Equal("English", list.Items[0]);
+                Suite.Click(form, "butLoad");
+                Assert.True(form.Visible);
                 list.SelectedIndex = 0;
                 Suite.Menu(form, "menuAbout");
                 Suite.Menu(form, "menuHowTo");

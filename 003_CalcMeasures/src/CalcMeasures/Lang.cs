@@ -183,6 +183,7 @@ namespace CalcMeasures
         /// </summary>
         private void LoadLang()
         {
+            if (this.txtSelectedLng.Text == "") return;
             System.Data.DataSet DS = new System.Data.DataSet();
             string tblName = "Language";
             object[] ColumnValue = new object[1];
@@ -220,7 +221,7 @@ namespace CalcMeasures
         private void lbSkins_SelectedIndexChanged(object sender, System.EventArgs e)
         {
             this.txtSelectedLng.Text = this.lbLang.SelectedItem.ToString();
-            string LangDLL = this.txtSelectedLng.Text.Substring(0, this.txtSelectedLng.Text.Length - 4);
+            string LangDLL = this.txtSelectedLng.Text.Substring(0, Math.Max(0, this.txtSelectedLng.Text.Length - 4));
         }
 
         private void butLoad_Click(object sender, System.EventArgs e)
