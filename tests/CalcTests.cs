@@ -389,6 +389,18 @@ namespace Tests
             Assert.Equal("lngEnglish", Table(Suite.In("Languages", "language.xml"), "Language", "Lang"));
             Assert.Equal("File", Item("File").Text);
             Assert.Equal("Settings", Item("Constants").MenuItems[Item("Constants").MenuItems.Count - 1].Text);
+            string kept = File.ReadAllText(file);
+            try
+            {
+                File.WriteAllText(file, kept.Replace("lngEnglish", "lngNone"));
+                Modal.Run(() => Assert.Equal("", Languages.GetMessage("C-04")), Modal.OK);
+                File.Delete(file);
+                Modal.Run(() => Assert.Equal("", Languages.GetMessage("C-04")), Modal.OK);
+            }
+            finally
+            {
+                File.WriteAllText(file, kept);
+            }
         }
 
         [Fact]
