@@ -52,7 +52,7 @@ namespace System.Data.SqlServerCe
         }
     }
 
-    public class SqlCeCommand
+    public class SqlCeCommand : IDisposable
     {
         public SqlCeCommand()
         {
@@ -125,6 +125,11 @@ namespace System.Data.SqlServerCe
                 throw new SqlCeException(SqlCeError.ParseError, e.Message, null);
             }
             return result;
+        }
+
+        // Each run closes its own SQLite command, so a command holds nothing open.
+        public void Dispose()
+        {
         }
 
         // A bit column reads as bool, an integer as Int32, as SQL Server CE gives them.

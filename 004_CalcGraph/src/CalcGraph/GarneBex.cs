@@ -1944,10 +1944,10 @@ namespace CalcGraph
 		{
 			if(timerInterval % 2 == 0) butZoom.BackColor = Color.Red;
 			else butZoom.BackColor = Color.Gainsboro;
-			// After 60 half-second ticks (about 30 s) of blinking the zoom button is disabled.
+			// After 60 half-second ticks (about 30 s) of blinking zoom mode ends.
 			if(timerInterval == 60) 
 			{
-				butZoom.Enabled = false;
+				butZoom_Click(butZoom, System.EventArgs.Empty);
 				butZoom.BackColor = Color.Gainsboro;
 			}
 			timerInterval ++;

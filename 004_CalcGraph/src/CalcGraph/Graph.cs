@@ -384,6 +384,7 @@ namespace CalcGraph
 
 		public void graphPaint(Graphics g, bool funkY) 
 		{
+			Pen pen = new Pen(clr);
 			if(funkY) 
 			{
 				double x, y;
@@ -401,7 +402,7 @@ namespace CalcGraph
 						y = - (arrY[i] * stepBackY) + centerY;
 					}
 					if(arrY[i-1] != 123456 && arrY[i] != 123456)
-						g.DrawLine(new Pen(clr), i-1, (int)x, i, (int)y);
+						g.DrawLine(pen, i-1, (int)x, i, (int)y);
 				}
 			}
 			else 
@@ -412,9 +413,10 @@ namespace CalcGraph
 					x = arrX[i-1] * stepBackX + centerX;
 					y = arrX[i] * stepBackX + centerX;
 					if(arrX[i-1] != 123456 && arrX[i] != 123456)
-						g.DrawLine(new Pen(clr), (int)x, i-1, (int)y, i);
+						g.DrawLine(pen, (int)x, i-1, (int)y, i);
 				}
 			}
+			pen.Dispose();
 		}
 
 		public double[] newArrCalculate(bool funky)
@@ -472,6 +474,8 @@ namespace CalcGraph
 			{
 				if(sqlCeConnection1.State == ConnectionState.Open) 
 					sqlCeConnection1.Close();
+				if(reader != null) reader.Dispose();
+				dbcecommand.Dispose();
 			}
 		}
 
