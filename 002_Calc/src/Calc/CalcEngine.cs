@@ -1326,43 +1326,41 @@ namespace Calc
 			Display.Statement.SetScrollDefaultPosition();
 			Display.Result.SetScrollDefaultPosition();
 			Display.MResult.SetScrollDefaultPosition();
-			// Button type codes: 0 digit, 1 operator, 2 function, 3 memory, 4 constant, 5 control,
-			// 6 other, 7 degree/radian.
-			switch (button.Type)
+			switch ((ButtonType)button.Type)
 			{
 				// chiffres
-				case 0:
+				case ButtonType.Value:
 					{
-						switch (button.Action)
+						switch ((Values)button.Action)
 						{
-							case 0:
+							case Values._0:
 								AddValue("0");
 								break;
-							case 1:
+							case Values._1:
 								AddValue("1");
 								break;
-							case 2:
+							case Values._2:
 								AddValue("2");
 								break;
-							case 3:
+							case Values._3:
 								AddValue("3");
 								break;
-							case 4:
+							case Values._4:
 								AddValue("4");
 								break;
-							case 5:
+							case Values._5:
 								AddValue("5");
 								break;
-							case 6:
+							case Values._6:
 								AddValue("6");
 								break;
-							case 7:
+							case Values._7:
 								AddValue("7");
 								break;
-							case 8:
+							case Values._8:
 								AddValue("8");
 								break;
-							case 9:
+							case Values._9:
 								AddValue("9");
 								break;
 						}
@@ -1370,20 +1368,20 @@ namespace Calc
 					}
 
 				// opérations
-				case 1:
+				case ButtonType.Operation:
 					{
-						switch (button.Action)
+						switch ((Operations)button.Action)
 						{
-							case 0:
+							case Operations.Plus:
 								AddOperation("+");
 								break;
-							case 1:
+							case Operations.Minus:
 								AddOperation("-");
 								break;
-							case 2:
+							case Operations.Mult:
 								AddOperation("*");
 								break;
-							case 3:
+							case Operations.Div:
 								AddOperation("/");
 								break;
 						}
@@ -1391,59 +1389,59 @@ namespace Calc
 					}
 
 				// fonctions
-				case 2:
+				case ButtonType.Function:
 					{
 						// An arc key that AddFunction refuses leaves Statement unchanged; the wrapper
 						// counters it raised are then taken back.
 						string before = Statement;
 						int arcBefore = arcfunctions, arccotgBefore = arccotg;
-						switch (button.Action)
+						switch ((Functions)button.Action)
 						{
-							case 6:
+							case Functions.Result:
 								GetResult();
 								break;
-							case 0:
+							case Functions.Sin:
 								AddFunction("sin", "sin(", true);
 								break;
-							case 1:
+							case Functions.Cos:
 								AddFunction("cos", "cos(", true);
 								break;
-							case 2:
+							case Functions.Tg:
 								AddFunction("tg", "tan(", true);
 								break;
-							case 3:
+							case Functions.Cotg:
 								AddFunction("cotg", "cot(", true);
 								break;
-							case 4:
+							case Functions.Ln:
 								AddFunction("ln", "log((", false);
 								break;
-							case 5:
+							case Functions.Log:
 								AddFunction("log", "log10((", false);
 								break;
-							case 9:
+							case Functions.Sqrt:
 								AddFunction("sqrt", "sqrt((", false);
 								break;
-							case 8:
+							case Functions.OneDivX:
 								AddFunction("1/", "1/((", false);
 								break;
-							case 10:
+							case Functions.Power:
 								Power();
 								break;
-							case 7:
+							case Functions.FE:
 								FE();
 								break;
-							case 11:
+							case Functions.NFac:
 								NFac();
 								break;
-							case 12:
+							case Functions.Percent:
 								// Percent multiplies by (1/100); the literals are padded so the
 								// engine divides in decimals.
 								Percent("%", "*(1" + EvaluatePrecision("1") + "/100" + EvaluatePrecision("100") + ")");
 								break;
-							case 13:
+							case Functions.ABS:
 								AddFunction("ABS", "ABS((", false);
 								break;
-							case 14:
+							case Functions.ASin:
 
 								// In degree mode the arc result is converted back with
 								// ((180/pi())*, whose extra bracket is closed through
@@ -1458,7 +1456,7 @@ namespace Calc
 
 								Display.RadioButtonEnable(false);
 								break;
-							case 15:
+							case Functions.ACos:
 
 								if (DegRad == false)
 								{
@@ -1470,7 +1468,7 @@ namespace Calc
 
 								Display.RadioButtonEnable(false);
 								break;
-							case 16:
+							case Functions.ATg:
 
 								if (DegRad == false)
 								{
@@ -1482,7 +1480,7 @@ namespace Calc
 
 								Display.RadioButtonEnable(false);
 								break;
-							case 17:
+							case Functions.ACotg:
 
 								if (DegRad == false)
 								{
@@ -1509,17 +1507,17 @@ namespace Calc
 					}
 
 				// contrôle
-				case 5:
+				case ButtonType.Clear:
 					{
-						switch (button.Action)
+						switch ((Clear)button.Action)
 						{
-							case 0:
+							case Clear.Backspace:
 								Backspace();
 								break;
-							case 1:
+							case Clear.C:
 								C();
 								break;
-							case 2:
+							case Clear.CE:
 								CE();
 								break;
 						}
@@ -1527,23 +1525,23 @@ namespace Calc
 					}
 
 				// autres
-				case 6:
+				case ButtonType.Special:
 					{
-						switch (button.Action)
+						switch ((Special)button.Action)
 						{
-							case 0:
+							case Special.Point:
 								AddPoint();
 								break;
-							case 1:
+							case Special.PlusMinus:
 								ChangeSign();
 								break;
-							case 2:
+							case Special.Open:
 								OpenBracket();
 								break;
-							case 3:
+							case Special.Close:
 								CloseBracket();
 								break;
-							case 5:
+							case Special.Brackets:
 								Brackets();
 								break;
 						}
@@ -1551,17 +1549,17 @@ namespace Calc
 					}
 
 				// constantes
-				case 4:
+				case ButtonType.Constants:
 					{
-						switch (button.Action)
+						switch ((Constants)button.Action)
 						{
-							case 0:
+							case Constants.pi:
 								// Constants are rounded to Precision, so with Precision 3 pi goes
 								// into Statement as 3.142.
 								double pi = Math.Round(Math.PI, Precision);
 								AddConstant(pi.ToString(Globals.NFI), "pi");
 								break;
-							case 1:
+							case Constants.e:
 								double e = Math.Round(Math.E, Precision);
 								AddConstant(e.ToString(Globals.NFI), "e");
 								break;
@@ -1570,18 +1568,18 @@ namespace Calc
 					}
 
 				// degrés / radians
-				case 7:
+				case ButtonType.RBut:
 					{
-						switch (button.Action)
+						switch ((RBut)button.Action)
 						{
-							case 0:
+							case RBut.Deg:
 								Display.butDeg.Visible = false;
 								Display.butDegChecked.Visible = true;
 								Display.butRadChecked.Visible = false;
 								Display.butRad.Visible = true;
 								DegRad = false;
 								break;
-							case 1:
+							case RBut.Rad:
 								Display.butRad.Visible = false;
 								Display.butRadChecked.Visible = true;
 								Display.butDegChecked.Visible = false;
@@ -1593,22 +1591,22 @@ namespace Calc
 					}
 
 				// mémoires
-				case 3:
+				case ButtonType.Memory:
 					{
-						switch (button.Action)
+						switch ((Memory)button.Action)
 						{
-							case 4:
+							case Memory.ANS:
 								if (ANS != "")
 									Display.ResultText = ANS;
 								break;
-							case 3:
+							case Memory.MC:
 								M[MActive] = "";
 								break;
-							case 2:
+							case Memory.MR:
 								if (M[MActive].ToString() != "")
 									Display.ResultText = M[MActive].ToString();
 								break;
-							case 5:
+							case Memory.MIN:
 								{
 									// Storing or adding to memory needs a complete entry; an entry
 									// ending in "." leaves the slot unchanged.
@@ -1617,11 +1615,11 @@ namespace Calc
 									M[MActive] = Display.ResultText;
 								}
 								break;
-							case 0:
+							case Memory.MP:
 								if (!Check_PointValidation()) return;
 								MemoryOperation("+");
 								break;
-							case 1:
+							case Memory.MM:
 								if (!Check_PointValidation()) return;
 								MemoryOperation("-");
 								break;

@@ -1687,16 +1687,16 @@ namespace Calc {
             DataSet ds = this.GetDataSet(SQL_Select, Table);
             MenuItem mi;
 
-            // Column index 4 is Selected, following the order of the SELECT list. Only selected
-            // constants get a menu entry, and each caption has the form "Name = Val
+            // The columns follow the order of the SELECT list, as ConstantFields numbers them.
+            // Only selected constants get a menu entry, and each caption has the form "Name = Val
             // [Measurement]".
             for (int c = 0; c < ds.Tables[Table].Rows.Count; c++) {
-                if ((bool)((object[])ds.Tables[Table].Rows[c].ItemArray)[4]) {
+                if ((bool)ds.Tables[Table].Rows[c].ItemArray[(int)ConstantFields.Selected]) {
                     mi = new MenuItem();
 
-                    mi.Text = ((object[])ds.Tables[Table].Rows[c].ItemArray)[0]
-                        + " = " + ((object[])ds.Tables[Table].Rows[c].ItemArray)[2]
-                        + " [" + ((object[])ds.Tables[Table].Rows[c].ItemArray)[3] + "]";
+                    mi.Text = ds.Tables[Table].Rows[c].ItemArray[(int)ConstantFields.Name]
+                        + " = " + ds.Tables[Table].Rows[c].ItemArray[(int)ConstantFields.Val]
+                        + " [" + ds.Tables[Table].Rows[c].ItemArray[(int)ConstantFields.Measurement] + "]";
                     mi.Click += new System.EventHandler(this.Constant_Click);
                     this.Constants.MenuItems.Add(mi);
                 }
@@ -1722,9 +1722,8 @@ namespace Calc {
             Value = Value.Substring(Value.IndexOf("=") + 2);
             Value = Value.Substring(0, Value.IndexOf("[") - 1);
             ResultText = Value;
-            // Setting LastButtonType to 0 makes the engine treat the inserted constant like a
-            // typed number.
-            calc.LastButtonType = 0;
+            // The engine treats the inserted constant like a typed number.
+            calc.LastButtonType = (int)ButtonType.Value;
         }
 
         /// <summary>
