@@ -1418,12 +1418,12 @@ namespace Calc {
 
         private void butmp_CustomClick( object sender, System.EventArgs e ) {
             this.calc.GetValue(this.butmp);
-            ((MenuItem)((System.Windows.Forms.Menu)this.MainMenu.MenuItems[1]).MenuItems[this.calc.MActive]).Text = this.calc.GetMemory();
+            this.Memory.MenuItems[this.calc.MActive].Text = this.calc.GetMemory();
         }
 
         private void butmm_CustomClick( object sender, System.EventArgs e ) {
             this.calc.GetValue(this.butmm);
-            ((MenuItem)((System.Windows.Forms.Menu)this.MainMenu.MenuItems[1]).MenuItems[this.calc.MActive]).Text = this.calc.GetMemory();
+            this.Memory.MenuItems[this.calc.MActive].Text = this.calc.GetMemory();
         }
 
         private void butmr_CustomClick( object sender, System.EventArgs e ) {
@@ -1432,7 +1432,7 @@ namespace Calc {
 
         private void butmc_CustomClick( object sender, System.EventArgs e ) {
             this.calc.GetValue(this.butmc);
-            ((MenuItem)((System.Windows.Forms.Menu)this.MainMenu.MenuItems[1]).MenuItems[this.calc.MActive]).Text = this.calc.GetMemory();
+            this.Memory.MenuItems[this.calc.MActive].Text = this.calc.GetMemory();
         }
 
         private void bute_CustomClick( object sender, System.EventArgs e ) {
@@ -1481,7 +1481,7 @@ namespace Calc {
 
         private void butmin_CustomClick( object sender, System.EventArgs e ) {
             this.calc.GetValue(this.butmin);
-            ((MenuItem)((System.Windows.Forms.Menu)this.MainMenu.MenuItems[1]).MenuItems[this.calc.MActive]).Text = this.calc.GetMemory();
+            this.Memory.MenuItems[this.calc.MActive].Text = this.calc.GetMemory();
         }
 
         private void CalcMain_Load( object sender, System.EventArgs e ) {
@@ -1490,26 +1490,26 @@ namespace Calc {
         }
 
         private void M1_Click( object sender, System.EventArgs e ) {
-            ((MenuItem)((System.Windows.Forms.Menu)this.MainMenu.MenuItems[1]).MenuItems[this.calc.MActive]).Checked = false;
+            this.Memory.MenuItems[this.calc.MActive].Checked = false;
             this.calc.MActive = 0;
             this.calc.UpdateMemoryVisualisation("M1");
-            ((MenuItem)((System.Windows.Forms.Menu)this.MainMenu.MenuItems[1]).MenuItems[this.calc.MActive]).Checked = true;
+            this.Memory.MenuItems[this.calc.MActive].Checked = true;
             return;
         }
 
         private void M2_Click( object sender, System.EventArgs e ) {
-            ((MenuItem)((System.Windows.Forms.Menu)this.MainMenu.MenuItems[1]).MenuItems[this.calc.MActive]).Checked = false;
+            this.Memory.MenuItems[this.calc.MActive].Checked = false;
             this.calc.MActive = 1;
             this.calc.UpdateMemoryVisualisation("M2");
-            ((MenuItem)((System.Windows.Forms.Menu)this.MainMenu.MenuItems[1]).MenuItems[this.calc.MActive]).Checked = true;
+            this.Memory.MenuItems[this.calc.MActive].Checked = true;
             return;
         }
 
         private void M3_Click( object sender, System.EventArgs e ) {
-            ((MenuItem)((System.Windows.Forms.Menu)this.MainMenu.MenuItems[1]).MenuItems[this.calc.MActive]).Checked = false;
+            this.Memory.MenuItems[this.calc.MActive].Checked = false;
             this.calc.MActive = 2;
             this.calc.UpdateMemoryVisualisation("M3");
-            ((MenuItem)((System.Windows.Forms.Menu)this.MainMenu.MenuItems[1]).MenuItems[this.calc.MActive]).Checked = true;
+            this.Memory.MenuItems[this.calc.MActive].Checked = true;
             return;
         }
 
@@ -1591,12 +1591,12 @@ namespace Calc {
             string Table = "XML";
             ds = tillXMLReadyIs();
 
-            if (((System.Object[])ds.Tables[Table].Rows[0].ItemArray)[0].ToString() == "FromFormulas") {
+            if (ds.Tables[Table].Rows[0].ItemArray[0].ToString() == "FromFormulas") {
                 this.Enabled = true;
                 this.ControlBox = true;
                 // The returned value may carry digit grouping and a comma decimal separator. Both
                 // are normalised before evaluation, for example "1 234,5" becomes "1234.5".
-                string result = this.calc.RemoveDigitalGrouping(((System.Object[])ds.Tables[Table].Rows[0].ItemArray)[1].ToString());
+                string result = this.calc.RemoveDigitalGrouping(ds.Tables[Table].Rows[0].ItemArray[1].ToString());
                 result = result.Replace(",", ".");
                 if (result != "") {
                     ResultText = this.calc.EvaluateStatement(result);
@@ -1846,7 +1846,7 @@ namespace Calc {
             DataSet ds = new DataSet();
             try {
                 ds.ReadXml(DirectoryStructure.SkinFileLocation);
-                return ((System.Object[])ds.Tables[Tablename].Rows[0].ItemArray)[0].ToString();
+                return ds.Tables[Tablename].Rows[0].ItemArray[0].ToString();
             } catch (Exception) {
                 MessageBox.Show(Languages.GetMessage("C-14"), Languages.GetMessage("C-02"), MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1);
                 Application.Exit();

@@ -299,7 +299,7 @@ namespace Calc
 					ds.Tables.Add("ID");
 					daID.Fill(ds.Tables["ID"]);
 
-					txtID.Text = ((object[])ds.Tables["ID"].Rows[0].ItemArray)[0].ToString();
+					txtID.Text = ds.Tables["ID"].Rows[0].ItemArray[0].ToString();
 					// The blank row keeps the table non-empty; for a new entry the controls are
 					// left unbound.
 					ds.Tables[Table].Rows.Add(ds.Tables[Table].NewRow());

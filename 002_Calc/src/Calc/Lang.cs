@@ -284,7 +284,7 @@ namespace Calc
             try
             {                
                 dsXmlFile.ReadXml(DirectoryStructure.LanguageFileLocation);
-                return ((object[])dsXmlFile.Tables[ltbl].Rows[0].ItemArray)[0].ToString();
+                return dsXmlFile.Tables[ltbl].Rows[0].ItemArray[0].ToString();
             }
             catch(Exception)
             {

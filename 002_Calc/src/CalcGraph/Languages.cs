@@ -46,7 +46,7 @@ namespace CalcGraph
             try
             {                
                 dsXmlFile.ReadXml(LocationLangDLL + "language.xml");
-                return ((object[])dsXmlFile.Tables[ltbl].Rows[0].ItemArray)[0].ToString();
+                return dsXmlFile.Tables[ltbl].Rows[0].ItemArray[0].ToString();
             }
             catch(Exception)
             {
@@ -92,7 +92,7 @@ namespace CalcGraph
             try
             {                
                 dsXmlFile.ReadXml(LocationLangDLL + "language.xml");
-                return ((object[])dsXmlFile.Tables[ltbl].Rows[0].ItemArray)[0].ToString();
+                return dsXmlFile.Tables[ltbl].Rows[0].ItemArray[0].ToString();
             }
             catch(Exception )
             {

@@ -299,7 +299,7 @@ namespace CalcGraph
 			{
 				arrX[0] = firstValueX;
 				for(int i = 1; i < arrX.Length; i++)
-					arrX[i] = Math.Round(Convert.ToDouble(arrX[i-1] + stepX), ACCURACY);
+					arrX[i] = Math.Round(arrX[i-1] + stepX, ACCURACY);
 
 				arrY = setArrY(arrX, functionToCalculate);
 			}
@@ -307,7 +307,7 @@ namespace CalcGraph
 			{
 				arrY[0] = firstValueY;
 				for(int i = 1; i < arrY.Length; i++)
-					arrY[i] = Math.Round(Convert.ToDouble(arrY[i-1] - stepY),ACCURACY);
+					arrY[i] = Math.Round(arrY[i-1] - stepY,ACCURACY);
 
 				arrX = setArrX(arrY, functionToCalculate);
 			}

@@ -98,13 +98,13 @@ namespace CalcGraph
                     }
                     //za negativno
                     koordSys.DrawLine(new Pen(gridClr), xDraw - i * gridX, 0, xDraw - i * gridX, 340);
-                    double k = (-1) * i * (double)gridStep;
-                    koordSys.DrawString(k.ToString(Globals.NFI), fnt, b, (float)(xDraw - i * gridX), 232f);
+                    double k = (-1) * i * gridStep;
+                    koordSys.DrawString(k.ToString(Globals.NFI), fnt, b, xDraw - i * gridX, 232f);
 
                     //za pozitivno    
                     koordSys.DrawLine(new Pen(gridClr), xDraw + i * gridX, 0, xDraw + i * gridX, 340);
-                    double j = i * (double)gridStep;
-                    koordSys.DrawString(j.ToString(Globals.NFI), fnt, b, (float)(xDraw + i * gridX), 232f);
+                    double j = i * gridStep;
+                    koordSys.DrawString(j.ToString(Globals.NFI), fnt, b, xDraw + i * gridX, 232f);
                 }
                 //za svaki broj na y petlja crta
                 for (int j = 0; ; j++)
@@ -115,12 +115,12 @@ namespace CalcGraph
                     }
                     //na gore (pozitivna)
                     koordSys.DrawLine(new Pen(gridClr), 0, yDraw - j * gridY, 240, yDraw - j * gridY);
-                    double k = j * (double)gridStep;
-                    koordSys.DrawString(k.ToString(Globals.NFI), fnt, b, 1f, (float)(yDraw - j * gridY));
+                    double k = j * gridStep;
+                    koordSys.DrawString(k.ToString(Globals.NFI), fnt, b, 1f, yDraw - j * gridY);
                     //na dole (negativna)
                     koordSys.DrawLine(new Pen(gridClr), 0, yDraw + j * gridY, 240, yDraw + j * gridY);
-                    double i = (-1) * j * (double)gridStep;
-                    koordSys.DrawString(i.ToString(Globals.NFI), fnt, b, 1f, (float)(yDraw + j * gridY));
+                    double i = (-1) * j * gridStep;
+                    koordSys.DrawString(i.ToString(Globals.NFI), fnt, b, 1f, yDraw + j * gridY);
                 }
 
             }
@@ -138,7 +138,7 @@ namespace CalcGraph
             koordSys.DrawLine(new Pen(xyClr), (int)xFirst, 0, (int)xFirst - 3, 5);
             koordSys.DrawLine(new Pen(xyClr), (int)xFirst, 0, (int)xFirst + 3, 5);
             //0
-            koordSys.DrawString("0", fnt, b, (float)((int)xFirst + 5), ((int)yFirst) + 1);
+            koordSys.DrawString("0", fnt, b, (int)xFirst + 5, ((int)yFirst) + 1);
         }
 
 
@@ -311,7 +311,7 @@ namespace CalcGraph
             koordSys.DrawLine(new Pen(xyClr), (int)xFirstPxl, 0, (int)xFirstPxl - 3, 5);
             koordSys.DrawLine(new Pen(xyClr), (int)xFirstPxl, 0, (int)xFirstPxl + 3, 5);
             //0
-            koordSys.DrawString("0", fnt, b, (float)((int)xFirstPxl + 5), ((int)yFirstPxl) + 1);
+            koordSys.DrawString("0", fnt, b, (int)xFirstPxl + 5, ((int)yFirstPxl) + 1);
         }
         public void ChangeLanguage()
         {

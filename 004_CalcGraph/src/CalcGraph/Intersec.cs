@@ -170,14 +170,14 @@ namespace CalcGraph
             double h = 1;
             for (int i = 1; i <= N; i++)
             {
-                h = (gr1X1 - gr1X0) / (double) i;
+                h = (gr1X1 - gr1X0) / i;
                 if (h < 0.001)
                 {
                     N = i;
-                    h = (gr1X1 - gr1X0) / (double) N;
+                    h = (gr1X1 - gr1X0) / N;
                     break;
                 }
-                h = (gr1X1 - gr1X0) / (double) N;
+                h = (gr1X1 - gr1X0) / N;
             }
 
             double[] x1 = new double[N];
