@@ -1587,9 +1587,8 @@ namespace Calc {
         /// so the result is taken over once.
         /// </summary>
         private bool GetXMLFile() {
-            DataSet ds = new DataSet();
             string Table = "XML";
-            ds = tillXMLReadyIs();
+            DataSet ds = tillXMLReadyIs();
 
             if (ds.Tables[Table].Rows[0].ItemArray[0].ToString() == "FromFormulas") {
                 this.Enabled = true;
@@ -1964,7 +1963,6 @@ namespace Calc {
         /// </summary>
         private bool SetSkinFontAndColor() {
             Object obj;
-            object[] arrArgs = new object[0];
             object obj2;
             string FileName = this.Skin;
             string Type = "Settings.ChangeSettings";

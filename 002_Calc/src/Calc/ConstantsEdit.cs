@@ -396,9 +396,7 @@ namespace Calc
 
 			try 
 			{
-				double test = double.Parse(txtValue.Text, ProbaSQL.Globals.NFI);
-				// String.Replace returns a new string, so txtValue.Text stays exactly as typed.
-				txtValue.Text.Replace("e","E");
+				double.Parse(txtValue.Text, ProbaSQL.Globals.NFI);
 
 				txtValue.BackColor = Color.White;
 			}

@@ -198,8 +198,6 @@ namespace Calc
         {
 
             this.txtSelectedLng.Text = this.lbLang.SelectedItem.ToString();
-            string temp = this.txtSelectedLng.Text.Substring(0, Math.Max(0, this.txtSelectedLng.Text.Length - 4));
-   
         }
 
         private void butLoad_Click(object sender, EventArgs e)

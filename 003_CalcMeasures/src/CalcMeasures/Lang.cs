@@ -221,7 +221,6 @@ namespace CalcMeasures
         private void lbSkins_SelectedIndexChanged(object sender, System.EventArgs e)
         {
             this.txtSelectedLng.Text = this.lbLang.SelectedItem.ToString();
-            string LangDLL = this.txtSelectedLng.Text.Substring(0, Math.Max(0, this.txtSelectedLng.Text.Length - 4));
         }
 
         private void butLoad_Click(object sender, System.EventArgs e)

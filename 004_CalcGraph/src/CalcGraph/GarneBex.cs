@@ -1448,10 +1448,9 @@ namespace CalcGraph
 					MessageBoxIcon.Warning,
 					MessageBoxDefaultButton.Button1) == DialogResult.OK)
 				{
-					double[] tmpArr = new double[5];
 					// The view returns to a recorded view, and the scale text boxes are refreshed,
 					// including textBox4 and textBox5 for the lower and upper Y.
-					tmpArr = backObject.goBack();
+					double[] tmpArr = backObject.goBack();
 					initPolygon(tmpArr[0],
 						tmpArr[1],
 						tmpArr[2],
@@ -1903,8 +1902,7 @@ namespace CalcGraph
 
 		private void butBack_Click(object sender, System.EventArgs e)
 		{
-			double[] tmpArr = new double[5];
-			tmpArr = backObject.goBack();
+			double[] tmpArr = backObject.goBack();
 			initPolygon(tmpArr[0],tmpArr[1],tmpArr[2],tmpArr[3],tmpArr[4]);
 
 
@@ -1920,8 +1918,7 @@ namespace CalcGraph
 
 		private void butFore_Click(object sender, System.EventArgs e)
 		{		
-			double[] tmpArr = new double[5];
-			tmpArr = backObject.goFore();
+			double[] tmpArr = backObject.goFore();
 			initPolygon(tmpArr[0],tmpArr[1],tmpArr[2],tmpArr[3],tmpArr[4]);
 
 			textBox2.Text = firstValueX.ToString(Globals.NFI);
@@ -2129,12 +2126,6 @@ namespace CalcGraph
 							MessageBoxDefaultButton.Button1);
 
 					refreshPanView();
-				}
-				for(int i=0;i<whichGrafik;i++)
-				{
-					string tS = grafika[i].InputFunction;
-					string tSS = grafika[i].FunctionToCalculate;
-
 				}
 			}
 			catch(Exception)

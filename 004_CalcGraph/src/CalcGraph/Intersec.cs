@@ -111,9 +111,6 @@ namespace CalcGraph
                         }
 
                         isIntersection = true;
-                        double yTochka = y1[i];
-                        double xTochka = Math.Round(graf1.ArrX[i], 4);
-
                         double[] Pbuf = approximation(x1[i - 1], x1[poz2], x2[i - 1], x2[poz2], y2[poz2], y1[i - 1]);
                         if (graf1.funkY)
                             lbRef.Items.Add( "P" + counter.ToString(Globals.NFI) + " x: " + Math.Round(Pbuf[0], Accuracy).ToString(Globals.NFI) 

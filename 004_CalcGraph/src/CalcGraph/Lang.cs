@@ -177,7 +177,6 @@ namespace CalcGraph
         private void lbSkins_SelectedIndexChanged(object sender, System.EventArgs e)
         {
             txtSelectedLng.Text = lbLang.SelectedItem.ToString();
-            string lng = this.txtSelectedLng.Text.Substring(0, Math.Max(0, this.txtSelectedLng.Text.Length - 4));
         }
 
         private void butLoad_Click(object sender, System.EventArgs e)
