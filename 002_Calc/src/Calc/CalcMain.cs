@@ -143,7 +143,7 @@ namespace Calc {
         public int ResultTextLenght = 16;
         public int MResultTextLenght = 14;
 
-        private bool bpressed = false;
+        private bool shiftPressed = false;
 
         public CalcMain() {
             if (!CheckDefaultSkin()) {
@@ -1228,11 +1228,11 @@ namespace Calc {
 
         /// <summary>
         /// Shift swaps the sin/cos/tg/cotg keys and M+ for the inverse functions and M-. Each pair
-        /// shares a location, so exactly one key of each pair is visible; bpressed records which
-        /// set is showing.
+        /// shares a location, so exactly one key of each pair is visible; shiftPressed records
+        /// which set is showing.
         /// </summary>
         private void butshift_CustomClick( object sender, System.EventArgs e ) {
-            if (bpressed == true) {
+            if (shiftPressed == true) {
                 this.butsin.Visible = true;
                 this.butcos.Visible = true;
                 this.buttg.Visible = true;
@@ -1243,7 +1243,7 @@ namespace Calc {
                 this.butatg.Visible = false;
                 this.butacotg.Visible = false;
                 this.butmm.Visible = false;
-                this.bpressed = false;
+                this.shiftPressed = false;
             } else {
                 this.butsin.Visible = false;
                 this.butcos.Visible = false;
@@ -1255,7 +1255,7 @@ namespace Calc {
                 this.butatg.Visible = true;
                 this.butacotg.Visible = true;
                 this.butmm.Visible = true;
-                this.bpressed = true;
+                this.shiftPressed = true;
             }
         }
 

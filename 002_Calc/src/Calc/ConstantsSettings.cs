@@ -15,7 +15,7 @@ namespace Calc
 	public class ConstantsSettings : System.Windows.Forms.Form
 	{
 		private System.Windows.Forms.CheckBox chkSave;
-		private System.Windows.Forms.MainMenu MianMenu;
+		private System.Windows.Forms.MainMenu MainMenu;
 		private System.Windows.Forms.MenuItem menuFile;
 		private System.Windows.Forms.MenuItem menuExit;
 		private System.Windows.Forms.MenuItem menuEdit;
@@ -54,7 +54,7 @@ namespace Calc
 		private void InitializeComponent()
 		{
 			this.chkSave = new System.Windows.Forms.CheckBox();
-			this.MianMenu = new System.Windows.Forms.MainMenu();
+			this.MainMenu = new System.Windows.Forms.MainMenu();
 			this.menuFile = new System.Windows.Forms.MenuItem();
 			this.menuExit = new System.Windows.Forms.MenuItem();
 			this.menuConstants = new System.Windows.Forms.MenuItem();
@@ -74,11 +74,11 @@ namespace Calc
 			this.chkSave.Size = new System.Drawing.Size(224, 20);
 			this.chkSave.Text = "Save state on exit?";
 			// 
-			// MianMenu
+			// MainMenu
 			// 
-			this.MianMenu.MenuItems.Add(this.menuFile);
-			this.MianMenu.MenuItems.Add(this.menuConstants);
-			this.MianMenu.MenuItems.Add(this.menuHelp);
+			this.MainMenu.MenuItems.Add(this.menuFile);
+			this.MainMenu.MenuItems.Add(this.menuConstants);
+			this.MainMenu.MenuItems.Add(this.menuHelp);
 			// 
 			// menuFile
 			// 
@@ -139,7 +139,7 @@ namespace Calc
 			this.ClientSize = new System.Drawing.Size(234, 272);
 			this.Controls.Add(this.chkSave);
 			this.MaximizeBox = false;
-			this.Menu = this.MianMenu;
+			this.Menu = this.MainMenu;
 			this.MinimizeBox = false;
 			this.Text = "Constants settings";
 			this.Closing += new System.ComponentModel.CancelEventHandler(this.ConstantsSettings_Closing);

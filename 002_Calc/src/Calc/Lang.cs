@@ -69,7 +69,7 @@ namespace Calc
             // 
             this.lbLang.Location = new System.Drawing.Point(12, 72);
             this.lbLang.Size = new System.Drawing.Size(212, 142);
-            this.lbLang.SelectedIndexChanged += new System.EventHandler(this.lbSkins_SelectedIndexChanged);
+            this.lbLang.SelectedIndexChanged += new System.EventHandler(this.lbLang_SelectedIndexChanged);
 
             this.mainMenu1.MenuItems.Add(this.menuFile);
             this.mainMenu1.MenuItems.Add(this.menuHelp);
@@ -194,7 +194,7 @@ namespace Calc
             }
         }
 
-        private void lbSkins_SelectedIndexChanged(object sender, EventArgs e)
+        private void lbLang_SelectedIndexChanged(object sender, EventArgs e)
         {
 
             this.txtSelectedLng.Text = this.lbLang.SelectedItem.ToString();

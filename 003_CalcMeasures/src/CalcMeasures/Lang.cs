@@ -78,7 +78,7 @@ namespace CalcMeasures
             // 
             this.lbLang.Location = new System.Drawing.Point(12, 72);
             this.lbLang.Size = new System.Drawing.Size(212, 142);
-            this.lbLang.SelectedIndexChanged += new EventHandler(this.lbSkins_SelectedIndexChanged);
+            this.lbLang.SelectedIndexChanged += new EventHandler(this.lbLang_SelectedIndexChanged);
             // 
             // mainMenu1
             // 
@@ -218,7 +218,7 @@ namespace CalcMeasures
         /// <summary>
         /// SelectedItem is null when nothing is selected, and ToString would then throw.
         /// </summary>
-        private void lbSkins_SelectedIndexChanged(object sender, System.EventArgs e)
+        private void lbLang_SelectedIndexChanged(object sender, System.EventArgs e)
         {
             this.txtSelectedLng.Text = this.lbLang.SelectedItem.ToString();
         }

@@ -318,8 +318,8 @@ namespace CalcGraph
             string exepath = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location);
             exepath = System.IO.Path.GetDirectoryName(exepath);
             string dir = exepath + @"\Languages\";
-            string file = "G-3-";
-            mesB1 = Languages.GetFromStringTable(dir, file + "mesB1");
+            string pref = "G-3-";
+            mesB1 = Languages.GetFromStringTable(dir, pref + "mesB1");
             mWarning = Languages.GetFromStringTable(dir, "G-2-mBoxWarning");
         }
     }

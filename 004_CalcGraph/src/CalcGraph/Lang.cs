@@ -71,7 +71,7 @@ namespace CalcGraph
             this.butLoad.Click += new System.EventHandler(this.butLoad_Click);
             this.lbLang.Location = new System.Drawing.Point(12, 72);
             this.lbLang.Size = new System.Drawing.Size(212, 142);
-            this.lbLang.SelectedIndexChanged += new System.EventHandler(this.lbSkins_SelectedIndexChanged);
+            this.lbLang.SelectedIndexChanged += new System.EventHandler(this.lbLang_SelectedIndexChanged);
             this.mainMenu1.MenuItems.Add(this.menuFile);
             this.mainMenu1.MenuItems.Add(this.menuHelp);
             this.menuFile.MenuItems.Add(this.menuExit);
@@ -174,7 +174,7 @@ namespace CalcGraph
         /// <summary>
         /// Промяна на езика
         /// </summary>
-        private void lbSkins_SelectedIndexChanged(object sender, System.EventArgs e)
+        private void lbLang_SelectedIndexChanged(object sender, System.EventArgs e)
         {
             txtSelectedLng.Text = lbLang.SelectedItem.ToString();
         }
