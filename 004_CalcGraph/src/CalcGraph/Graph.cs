@@ -434,7 +434,7 @@ namespace CalcGraph
 		}
 
 		/// <summary>
-		/// Ðåçóëüòàò âûâîäèòñÿ â ÷èñëîâûõ ôîðìàòàõ.
+		/// Результат выводится в числовых форматах.
 		/// </summary>
 		public static string Calculate(string sExpression) 
 		{
