@@ -69,7 +69,7 @@ namespace Calc
                 Languages.GetLanguage() +
                 "\\CA" +
                 Languages.GetLanguage().Replace("_", "") +
-                "_How_to.htm";
+                "_" + CalcHelpFile;
         }
         public static string LanguagesHelpLocation()
         {
@@ -78,7 +78,7 @@ namespace Calc
                 Languages.GetLanguage() +
                 "\\CA" +
                 Languages.GetLanguage().Replace("_", "") +
-                "_How_to.htm";
+                "_" + LanguagesHelpFile;
         }
         public static string SkinsHelpLocation()
         {
@@ -87,7 +87,7 @@ namespace Calc
                 Languages.GetLanguage() +
                 "\\CA" +
                 Languages.GetLanguage().Replace("_", "") +
-                "_How_to.htm";
+                "_" + SkinsHelpFile;
         }
         public static string ConstantsHelpLocation()
         {
@@ -96,7 +96,7 @@ namespace Calc
                 Languages.GetLanguage() +
                 "\\CA" +
                 Languages.GetLanguage().Replace("_", "") +
-                "_How_to.htm";
+                "_" + ConstantsHelpFile;
         }
         public static string AboutLocation()
         {
@@ -105,7 +105,7 @@ namespace Calc
                 Languages.GetLanguage() +
                 "\\CA" +
                 Languages.GetLanguage().Replace("_", "") +
-                "_About_Scientific_Calculator" + ".htm";
+                "_" + AboutFile;
         }
 
         #endregion
